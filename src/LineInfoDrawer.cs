@@ -179,6 +179,7 @@ namespace Draw2
         }
         public virtual void SetMarkLine()
         {
+            Points=new Queue();
             CalculateMark(MarkPoints[0],MarkPoints[1],MarkPoints[2]);
         }
         /// <summary>
@@ -304,8 +305,7 @@ namespace Draw2
         {
             if (HasCompleted())
             {
-                // Every draw enqueues another tick pair, so Points grows on each repaint and all
-                // pairs are drawn.
+                // The tick points are worked out again on each draw, so they follow the mark points.
                 SetMarkLine();
                 Point[] points=new Point[Points.Count];
                 Array.Copy(Points.ToArray(),0,points,0,Points.Count);

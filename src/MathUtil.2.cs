@@ -7,7 +7,7 @@ namespace Draw2
 	/// <summary>
 	/// Provides some utility functions, such as calculating the angle between two vectors, distance etc.
 	/// </summary>
-	public class MathUtil
+	public partial class MathUtil
 	{
 		public MathUtil()
 		{
@@ -201,15 +201,6 @@ namespace Draw2
 		public static int DigitAllowed()
 		{
 			return 3;
-		}
-
-		/// <summary>
-		/// the value to create spline.the more value it have,the more beautiful it would be.
-		/// </summary>
-		/// <returns>the value to create spline.</returns>
-		public static int SplineConstant()
-		{
-			return 100;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Draw2
 	/// Shared limits and lenient parsers for the editor; the parsers report failure by returning
 	/// false instead of throwing.
 	/// </summary>
-	public class MathUtil {
+	public partial class MathUtil {
 		public static  int MaxPointNumber() {
 		  return 1000;
 		}

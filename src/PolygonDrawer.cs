@@ -18,7 +18,7 @@ namespace Draw2
         private System.Collections.Queue drawPoints ;
         protected int counter;//입력된 점의 개수
         private Point currentPoint;
-        private double angle=0;   //얼마만큼 회전시킬지
+        protected double angle=0;   //얼마만큼 회전시킬지
         private Point RotateCenter;
         private bool RotateCenterEnabled=true;
         
@@ -34,6 +34,7 @@ namespace Draw2
             numberOfTop = tops;
             angle = angles;
             points = new System.Collections.Queue(SetPoints);
+            drawPoints = points;
             // A shape built from given points is complete at once.
             counter = tops;
         }
@@ -274,7 +275,7 @@ namespace Draw2
         /// svg 파일로 저장
         /// </summary>
         /// <param name="SVGWriter"></param>
-        public void SVGDraw(XmlWriter SVGWriter)
+        public virtual void SVGDraw(XmlWriter SVGWriter)
         {          
             // The defs block stores the unrotated points and angle for reloading; the polygon
             // below holds the drawn points.
@@ -300,12 +301,20 @@ namespace Draw2
             SVGWriter.WriteEndElement();
             SVGWriter.WriteEndElement();            
             SVGWriter.WriteEndElement();
+            SVGDrawPolygon(SVGWriter);
+            SVGWriter.WriteEndElement();
+        }
 
+        /// <summary>
+        /// Writes the visible polygon through the drawn points.
+        /// </summary>
+        protected void SVGDrawPolygon(XmlWriter SVGWriter)
+        {
             SVGWriter.WriteStartElement("polygon");
             SVGWriter.WriteAttributeString("fill", "none");
             SVGWriter.WriteAttributeString("stroke", "black");
             SVGWriter.WriteAttributeString("stroke-width", "1");
-            stringBuilder = new StringBuilder();
+            StringBuilder stringBuilder = new StringBuilder();
 
             foreach (Point p in drawPoints)
             {
@@ -313,7 +322,6 @@ namespace Draw2
             }
             // Substring drops the trailing space.
             SVGWriter.WriteAttributeString("points", stringBuilder.ToString().Substring(0, stringBuilder.Length - 1));
-            SVGWriter.WriteEndElement();
             SVGWriter.WriteEndElement();
         }
 

@@ -33,6 +33,13 @@ namespace Draw2
 		{
 			return new ShowAngleInfoDrawer(shapeList);
 		}
+		/// <summary>
+		/// The type name that XmlNodeReader reads this mark back by.
+		/// </summary>
+		protected virtual string TypeName()
+		{
+			return "showangleinfodrawer";
+		}
 		//绘制图元内容的部分
 		public override void SVGDraw(XmlWriter SVGWriter)
 		{
@@ -42,7 +49,7 @@ namespace Draw2
 			SVGWriter.WriteStartElement("defs");				                 //用于描述我该怎么读取这个图元
 			SVGWriter.WriteStartElement("shape");
 			SVGWriter.WriteStartElement("type");								//图元类型
-			SVGWriter.WriteString("showangleinfodrawer");
+			SVGWriter.WriteString(TypeName());
 			SVGWriter.WriteEndElement();
 			SVGWriter.WriteStartElement("firstpoint");
 			SVGWriter.WriteStartElement("x");
