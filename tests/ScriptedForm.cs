@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Draw2
+{
+	/// <summary>
+	/// The main window with the user's answers scripted and its messages kept, driven by the same
+	/// input events that the window receives.
+	/// </summary>
+	internal class ScriptedForm : MainForm
+	{
+		public Queue Answers = new Queue();
+		public ArrayList Told = new ArrayList();
+		private Bitmap canvas = new Bitmap(800, 600);
+
+		protected override string Ask(string prompt)
+		{
+			return (string)Answers.Dequeue();
+		}
+
+		protected override void Tell(string message)
+		{
+			Told.Add(message);
+		}
+
+		public void Menu(string text, params string[] answers)
+		{
+			foreach (string a in answers)
+				Answers.Enqueue(a);
+			foreach (ToolStripMenuItem m in MainMenuStrip.Items)
+				foreach (ToolStripItem item in m.DropDownItems)
+					if (item.Text == text)
+					{
+						item.PerformClick();
+						return;
+					}
+			throw new System.ArgumentException(text);
+		}
+
+		public void Paint()
+		{
+			using (Graphics g = Graphics.FromImage(canvas))
+				OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 800, 600)));
+		}
+
+		public void Move(int x, int y, MouseButtons button)
+		{
+			OnMouseMove(new MouseEventArgs(button, 0, x, y, 0));
+			Paint();
+		}
+
+		public void Click(int x, int y)
+		{
+			Move(x, y, MouseButtons.None);
+			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			Paint();
+		}
+
+		public void Key(Keys key, bool down)
+		{
+			if (down)
+				OnKeyDown(new KeyEventArgs(key));
+			else
+				OnKeyUp(new KeyEventArgs(key));
+		}
+	}
+}
