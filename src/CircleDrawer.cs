@@ -81,8 +81,8 @@ namespace Draw2
 					int org_y = center.Y - RotateCenter.Y;
 					// Only the centre is rotated about the shared point; a circle looks the same
 					// at any angle.
-					x = (int)(org_x*Math.Cos(this.angle) - org_y*Math.Sin(this.angle) );
-					y = (int)(org_x*Math.Sin(this.angle) + org_y*Math.Cos(this.angle) );
+					x = (int)(org_x*Math.Cos(this.RotateAngle) - org_y*Math.Sin(this.RotateAngle) );
+					y = (int)(org_x*Math.Sin(this.RotateAngle) + org_y*Math.Cos(this.RotateAngle) );
 
 					x += this.RotateCenter.X;
 					y += this.RotateCenter.Y;

@@ -154,6 +154,7 @@ namespace Draw2
 				center = MathUtil.affine( center , RotateCenter , RotateAngle );
 				
 				angle += RotateAngle;
+				RotateAngle = 0;
 			}
 			
 			RotateCenterEnabled = bEnable;

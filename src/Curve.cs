@@ -279,6 +279,7 @@ namespace Draw2
 				Point p = Points[0];
 				Points[0] = MathUtil.affine(p, RotateCenter, RotateAngle);
 				angle += RotateAngle;
+				RotateAngle = 0;
 			}
 			RotateCenterEnabled = bEnable;
 		}

@@ -18,6 +18,7 @@ namespace Draw2
 
 		private ShapeDrawerList drawing = new ShapeDrawerList();
 		private OperationMode mode;
+		private ArrayList mirrored = new ArrayList();
 		private MenuStrip menu = new MenuStrip();
 
 		public MainForm()
@@ -143,6 +144,11 @@ namespace Draw2
 
 		private void SetMode(OperationMode newMode)
 		{
+			// Shapes turned about a typed centre get their own centre back, which bakes the half
+			// turn in, as ShapeGroup.ReleaseGroupedShape does for its members.
+			foreach (ShapeDrawer sd in mirrored)
+				sd.EnableRotateCenter(true);
+			mirrored = new ArrayList();
 			mode = newMode;
 			Invalidate();
 		}
@@ -247,6 +253,7 @@ namespace Draw2
 				sd.SetAngle(Math.PI);
 			}
 			SetMode(new PointSymmetryMode(drawing, selected));
+			mirrored = selected;
 		}
 
 		private void Open_Click(object sender, EventArgs e)

@@ -30,7 +30,7 @@ namespace Draw2
 				Answers.Enqueue(a);
 			foreach (ToolStripMenuItem m in MainMenuStrip.Items)
 				foreach (ToolStripItem item in m.DropDownItems)
-					if (item.Text == text)
+					if (item.Text.Replace("&", "") == text)
 					{
 						item.PerformClick();
 						return;
@@ -53,8 +53,24 @@ namespace Draw2
 		public void Click(int x, int y)
 		{
 			Move(x, y, MouseButtons.None);
-			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			Press(x, y);
 			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			Paint();
+		}
+
+		public void Press(int x, int y)
+		{
+			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+		}
+
+		// Presses at the first point, moves through the others with the button held, and lets go.
+		public void Drag(params int[] xy)
+		{
+			Move(xy[0], xy[1], MouseButtons.None);
+			Press(xy[0], xy[1]);
+			for (int i = 2; i < xy.Length; i += 2)
+				Move(xy[i], xy[i + 1], MouseButtons.Left);
+			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, xy[xy.Length - 2], xy[xy.Length - 1], 0));
 			Paint();
 		}
 
