@@ -38,14 +38,11 @@ namespace Draw2
 		}
 
 		/// <summary>
-		/// After the base class bakes in the shared rotation, centre and start are moved to where
-		/// the circle was last drawn and angle is reset, so the circle stays in place on screen.
+		/// Centre and start are moved together to where the circle was last drawn, which keeps the
+		/// radius, and angle is reset, so the circle stays in place on screen.
 		/// </summary>
 		public override void EnableRotateCenter( bool bEnable )
 		{
-			// 中心点の移動を追跡する．
-			base.EnableRotateCenter( bEnable );
-
 			// 回転中心を変更後，透過が効くように補正
 			// 回転中心の変更が起こると，図形がもとの座標から距離があっても正しく回転する．
 			// 画面が乱れないように描く座標は補正を掛ける．
@@ -56,6 +53,10 @@ namespace Draw2
 			start.Offset( diff_x , diff_y );
 
 			angle = 0.0;
+			// The shared turn is in the offset already, so the base class has none left to bake.
+			RotateAngle = 0.0;
+			// 中心点の移動を追跡する．
+			base.EnableRotateCenter( bEnable );
 		}
 
 		public override void Draw( DrawTarget dt )

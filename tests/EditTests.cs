@@ -162,10 +162,11 @@ namespace Draw2
 			Near(new Point(600, 425), rectangle);
 			Near(new Point(350, 300), circle);
 
-			// Afterwards the shapes move the way they are dragged.
+			// Afterwards the shapes keep their size and move the way they are dragged.
 			f.Menu("Select");
 			f.Drag(350, 300, 370, 310);
 			Near(new Point(370, 310), circle);
+			Assert.Equal(80, ((ShapeDrawer)circle).GetDrawArea().Width);
 		}
 	}
 }
