@@ -29,11 +29,11 @@ namespace Draw2
 		static ScriptedForm Drawn()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Rectangle");
-			f.Click(100, 100); f.Click(300, 100); f.Click(300, 250);
-			f.Menu("Circle");
-			f.Click(450, 300); f.Click(490, 300);
-			f.Menu("Select");
+			f.Choose("Rectangle");
+			f.ClickAt(100, 100); f.ClickAt(300, 100); f.ClickAt(300, 250);
+			f.Choose("Circle");
+			f.ClickAt(450, 300); f.ClickAt(490, 300);
+			f.Choose("Select");
 			return f;
 		}
 
@@ -42,20 +42,20 @@ namespace Draw2
 		{
 			ScriptedForm f = Drawn();
 			object rectangle = f.Drawing[1], circle = f.Drawing[0];
-			f.Click(150, 150);
+			f.ClickAt(150, 150);
 			Assert.Equal(new object[] { rectangle }, Selected(f).ToArray());
 			f.Drag(150, 150, 160, 155, 170, 160);
 			Near(new Point(220, 185), rectangle);
 
 			f.Key(Keys.ShiftKey, true);
-			f.Click(450, 300);
-			f.Click(170, 160);
+			f.ClickAt(450, 300);
+			f.ClickAt(170, 160);
 			f.Key(Keys.ShiftKey, false);
 			Assert.Equal(new object[] { circle }, Selected(f).ToArray());
-			f.Click(10, 500);
+			f.ClickAt(10, 500);
 			Assert.Empty(Selected(f));
 
-			f.Click(450, 300);
+			f.ClickAt(450, 300);
 			f.Key(Keys.Delete, true);
 			Assert.Equal(new object[] { rectangle }, f.Drawing.ToArray());
 		}
@@ -65,7 +65,7 @@ namespace Draw2
 		{
 			ScriptedForm f = Drawn();
 			ShapeDrawer rectangle = (ShapeDrawer)f.Drawing[1];
-			f.Menu("Rotate");
+			f.Choose("Rotate");
 			f.Drag(200, 175, 200, 275);
 			Rectangle r = rectangle.GetDrawArea();
 			// A quarter turn about its centre: 200 wide by 150 high becomes 150 wide by 200 high.
@@ -79,12 +79,12 @@ namespace Draw2
 		{
 			ScriptedForm f = Drawn();
 			object rectangle = f.Drawing[1];
-			f.Click(150, 150);
-			f.Menu("Scale...", "2");
-			f.Paint();
+			f.ClickAt(150, 150);
+			f.Choose("Scale...", "2");
+			f.Repaint();
 			Assert.Equal(new Rectangle(199, 199, 401, 301), ((ShapeDrawer)rectangle).GetDrawArea());
-			f.Menu("Scale...", "twice");
-			f.Paint();
+			f.Choose("Scale...", "twice");
+			f.Repaint();
 			Assert.Equal(new Rectangle(199, 199, 401, 301), ((ShapeDrawer)rectangle).GetDrawArea());
 			Assert.Single(f.Told);
 		}
@@ -93,15 +93,15 @@ namespace Draw2
 		public void AGroupMovesTurnsAndScalesAsOneAndUngroupsInItsPlace()
 		{
 			ScriptedForm f = Drawn();
-			f.Menu("Rectangle");
-			f.Click(600, 500); f.Click(650, 500); f.Click(650, 550);
-			f.Menu("Select");
+			f.Choose("Rectangle");
+			f.ClickAt(600, 500); f.ClickAt(650, 500); f.ClickAt(650, 550);
+			f.Choose("Select");
 			object rectangle = f.Drawing[2], circle = f.Drawing[1];
-			f.Click(150, 150);
+			f.ClickAt(150, 150);
 			f.Key(Keys.ShiftKey, true);
-			f.Click(450, 300);
+			f.ClickAt(450, 300);
 			f.Key(Keys.ShiftKey, false);
-			f.Menu("Group");
+			f.Choose("Group");
 			Assert.Equal(2, f.Drawing.Count);
 			ShapeGroup group = Assert.IsType<ShapeGroup>(f.Drawing[1]);
 
@@ -110,17 +110,17 @@ namespace Draw2
 			Near(new Point(460, 310), circle);
 
 			// Half a turn about the group's centre, (304,229).
-			f.Menu("Rotate");
+			f.Choose("Rotate");
 			f.Drag(300, 300, 280, 300);
-			f.Menu("Select");
+			f.Choose("Select");
 			Near(new Point(148, 148), circle);
 			Near(new Point(398, 273), rectangle);
 
-			f.Click(Centre(group).X, Centre(group).Y);
-			f.Menu("Ungroup");
+			f.ClickAt(Centre(group).X, Centre(group).Y);
+			f.Choose("Ungroup");
 			Assert.Equal(new object[] { circle, rectangle }, f.Drawing.GetRange(1, 2).ToArray());
-			f.Menu("Scale...", "0.5");
-			f.Paint();
+			f.Choose("Scale...", "0.5");
+			f.Repaint();
 			Near(new Point(199, 136), rectangle);
 		}
 
@@ -128,18 +128,18 @@ namespace Draw2
 		public void TheSelectionMovesThroughTheStackingOrder()
 		{
 			ScriptedForm f = Drawn();
-			f.Menu("Circle");
-			f.Click(600, 100); f.Click(620, 100);
-			f.Menu("Select");
+			f.Choose("Circle");
+			f.ClickAt(600, 100); f.ClickAt(620, 100);
+			f.Choose("Select");
 			object rectangle = f.Drawing[2];
-			f.Click(150, 150);
-			f.Menu("To Foreground");
+			f.ClickAt(150, 150);
+			f.Choose("To Foreground");
 			Assert.Equal(0, f.Drawing.IndexOf(rectangle));
-			f.Menu("Backward");
+			f.Choose("Backward");
 			Assert.Equal(1, f.Drawing.IndexOf(rectangle));
-			f.Menu("To Background");
+			f.Choose("To Background");
 			Assert.Equal(2, f.Drawing.IndexOf(rectangle));
-			f.Menu("Forward");
+			f.Choose("Forward");
 			Assert.Equal(1, f.Drawing.IndexOf(rectangle));
 		}
 
@@ -148,22 +148,22 @@ namespace Draw2
 		{
 			ScriptedForm f = Drawn();
 			object rectangle = f.Drawing[1], circle = f.Drawing[0];
-			f.Menu("Point Symmetry...", "x", "300");
+			f.Choose("Point Symmetry...", "x", "300");
 			Assert.IsType<SelectMode>(f.Mode);
 			Assert.Single(f.Told);
 
-			f.Click(150, 150);
+			f.ClickAt(150, 150);
 			f.Key(Keys.ShiftKey, true);
-			f.Click(450, 300);
+			f.ClickAt(450, 300);
 			f.Key(Keys.ShiftKey, false);
-			f.Menu("Point Symmetry...", "400", "300");
+			f.Choose("Point Symmetry...", "400", "300");
 			Assert.IsType<PointSymmetryMode>(f.Mode);
-			f.Paint();
+			f.Repaint();
 			Near(new Point(600, 425), rectangle);
 			Near(new Point(350, 300), circle);
 
 			// Afterwards the shapes keep their size and move the way they are dragged.
-			f.Menu("Select");
+			f.Choose("Select");
 			f.Drag(350, 300, 370, 310);
 			Near(new Point(370, 310), circle);
 			Assert.Equal(80, ((ShapeDrawer)circle).GetDrawArea().Width);

@@ -20,10 +20,10 @@ namespace Draw2
 		static ScriptedForm EveryKind()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Rectangle");
-			f.Click(100, 100); f.Click(300, 100); f.Click(300, 250);
-			f.Menu("Segment");
-			f.Click(100, 350); f.Click(400, 350);
+			f.Choose("Rectangle");
+			f.ClickAt(100, 100); f.ClickAt(300, 100); f.ClickAt(300, 250);
+			f.Choose("Segment");
+			f.ClickAt(100, 350); f.ClickAt(400, 350);
 			foreach (ToolStripMenuItem m in f.MainMenuStrip.Items)
 			{
 				if (m.Text == "&File" || m.Text == "&Edit")
@@ -42,10 +42,10 @@ namespace Draw2
 					else if (m.Text == "&Mark")
 						clicks = Points(200, 100, 200, 60, 250, 60, 260, 40);
 					int count = f.Drawing.Count;
-					f.Menu(tool, "5");
+					f.Choose(tool, "5");
 					foreach (int[] p in clicks)
 					{
-						f.Click(p[0], p[1]);
+						f.ClickAt(p[0], p[1]);
 						if (f.Drawing.Count > count)
 							break;
 					}
@@ -77,7 +77,7 @@ namespace Draw2
 
 			ScriptedForm g = new ScriptedForm();
 			g.OpenSvg(path);
-			g.Paint();
+			g.Repaint();
 			Assert.Empty(g.Told);
 			Assert.Equal(AllDefs(f.Drawing), AllDefs(g.Drawing));
 			File.Delete(path);
@@ -87,8 +87,8 @@ namespace Draw2
 		public void AFileThatIsNotXmlIsRefusedAndNewClearsTheDrawing()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Circle");
-			f.Click(200, 200); f.Click(230, 240);
+			f.Choose("Circle");
+			f.ClickAt(200, 200); f.ClickAt(230, 240);
 			string path = Path.GetTempFileName();
 			File.WriteAllText(path, "<svg><g>");
 			f.OpenSvg(path);
@@ -96,7 +96,7 @@ namespace Draw2
 			Assert.Single(f.Drawing);
 			File.Delete(path);
 
-			f.Menu("New");
+			f.Choose("New");
 			Assert.Empty(f.Drawing);
 		}
 	}

@@ -24,7 +24,7 @@ namespace Draw2
 			Told.Add(message);
 		}
 
-		public void Menu(string text, params string[] answers)
+		public void Choose(string text, params string[] answers)
 		{
 			foreach (string a in answers)
 				Answers.Enqueue(a);
@@ -38,24 +38,24 @@ namespace Draw2
 			throw new System.ArgumentException(text);
 		}
 
-		public void Paint()
+		public void Repaint()
 		{
 			using (Graphics g = Graphics.FromImage(canvas))
 				OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 800, 600)));
 		}
 
-		public void Move(int x, int y, MouseButtons button)
+		public void MoveTo(int x, int y, MouseButtons button)
 		{
 			OnMouseMove(new MouseEventArgs(button, 0, x, y, 0));
-			Paint();
+			Repaint();
 		}
 
-		public void Click(int x, int y)
+		public void ClickAt(int x, int y)
 		{
-			Move(x, y, MouseButtons.None);
+			MoveTo(x, y, MouseButtons.None);
 			Press(x, y);
 			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-			Paint();
+			Repaint();
 		}
 
 		public void Press(int x, int y)
@@ -66,12 +66,12 @@ namespace Draw2
 		// Presses at the first point, moves through the others with the button held, and lets go.
 		public void Drag(params int[] xy)
 		{
-			Move(xy[0], xy[1], MouseButtons.None);
+			MoveTo(xy[0], xy[1], MouseButtons.None);
 			Press(xy[0], xy[1]);
 			for (int i = 2; i < xy.Length; i += 2)
-				Move(xy[i], xy[i + 1], MouseButtons.Left);
+				MoveTo(xy[i], xy[i + 1], MouseButtons.Left);
 			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, xy[xy.Length - 2], xy[xy.Length - 1], 0));
-			Paint();
+			Repaint();
 		}
 
 		public void Key(Keys key, bool down)

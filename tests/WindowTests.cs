@@ -18,10 +18,10 @@ namespace Draw2
 		static ScriptedForm WithFigure()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Rectangle");
-			f.Click(100, 100); f.Click(300, 100); f.Click(300, 250);
-			f.Menu("Segment");
-			f.Click(100, 350); f.Click(400, 350);
+			f.Choose("Rectangle");
+			f.ClickAt(100, 100); f.ClickAt(300, 100); f.ClickAt(300, 250);
+			f.Choose("Segment");
+			f.ClickAt(100, 350); f.ClickAt(400, 350);
 			return f;
 		}
 
@@ -30,7 +30,7 @@ namespace Draw2
 		{
 			ScriptedForm f = new ScriptedForm();
 			f.Show();
-			f.Paint();
+			f.Repaint();
 			Assert.True(f.Visible);
 			Assert.Empty(f.Drawing);
 			Assert.IsType<SelectMode>(f.Mode);
@@ -42,15 +42,15 @@ namespace Draw2
 			ScriptedForm f = WithFigure();
 			Assert.Equal(new Point[] { new Point(100, 100), new Point(300, 100), new Point(300, 250), new Point(100, 250) }, Vertices((ShapeDrawer)f.Drawing[1]));
 
-			f.Menu("Polygon...", "5");
+			f.Choose("Polygon...", "5");
 			foreach (int x in new int[] { 400, 450, 500, 550 })
-				f.Click(x, 400 + x % 3);
+				f.ClickAt(x, 400 + x % 3);
 			Assert.Equal(2, f.Drawing.Count);
-			f.Click(480, 500);
+			f.ClickAt(480, 500);
 			Assert.Equal(5, ((ShapeDrawer)f.Drawing[0]).NumberOfTop());
 
 			// The next shape of the same kind begins at once.
-			f.Click(600, 100); f.Click(650, 100); f.Click(650, 150); f.Click(600, 150); f.Click(620, 200);
+			f.ClickAt(600, 100); f.ClickAt(650, 100); f.ClickAt(650, 150); f.ClickAt(600, 150); f.ClickAt(620, 200);
 			Assert.Equal(4, f.Drawing.Count);
 		}
 
@@ -60,7 +60,7 @@ namespace Draw2
 			ScriptedForm f = WithFigure();
 			OperationMode before = f.Mode;
 			foreach (string tool in new string[] { "Polygon...", "Regular Polygon...", "Predicted Division Points...", "N Equal Parts..." })
-				f.Menu(tool, "five");
+				f.Choose(tool, "five");
 			Assert.Same(before, f.Mode);
 			Assert.Equal(4, f.Told.Count);
 			Assert.Contains("five", (string)f.Told[0]);
@@ -72,17 +72,17 @@ namespace Draw2
 			ScriptedForm f = WithFigure();
 			Assert.Equal(new Point[] { new Point(100, 350), new Point(400, 350) }, Vertices((ShapeDrawer)f.Drawing[0]));
 
-			f.Menu("Parallel Line");
-			f.Click(400, 400); f.Click(500, 450);
-			f.Click(420, 500); f.Click(520, 520);
+			f.Choose("Parallel Line");
+			f.ClickAt(400, 400); f.ClickAt(500, 450);
+			f.ClickAt(420, 500); f.ClickAt(520, 520);
 			Point[] p = Vertices((ShapeDrawer)f.Drawing[0]);
 			Assert.Equal(new Point(420, 500), p[0]);
 			Assert.Equal(2 * (p[1].Y - p[0].Y), p[1].X - p[0].X);
 
-			f.Menu("Line Graph");
-			f.Click(100, 500); f.Click(150, 450); f.Click(200, 500);
+			f.Choose("Line Graph");
+			f.ClickAt(100, 500); f.ClickAt(150, 450); f.ClickAt(200, 500);
 			Assert.Equal(4, f.Drawing.Count);
-			f.Click(200, 500);
+			f.ClickAt(200, 500);
 			Assert.Equal(5, f.Drawing.Count);
 		}
 
@@ -90,12 +90,12 @@ namespace Draw2
 		public void CirclesAreDrawnFromTheirPoints()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Circle");
-			f.Click(200, 200); f.Click(230, 240);
+			f.Choose("Circle");
+			f.ClickAt(200, 200); f.ClickAt(230, 240);
 			Assert.Equal(new Rectangle(150, 150, 100, 100), ((ShapeDrawer)f.Drawing[0]).GetDrawArea());
 
-			f.Menu("Three-Point Circle");
-			f.Click(300, 200); f.Click(400, 100); f.Click(500, 200);
+			f.Choose("Three-Point Circle");
+			f.ClickAt(300, 200); f.ClickAt(400, 100); f.ClickAt(500, 200);
 			Rectangle r = ((ShapeDrawer)f.Drawing[0]).GetDrawArea();
 			Assert.InRange(r.Width, 198, 202);
 			Assert.InRange(r.Left, 298, 301);
@@ -105,11 +105,11 @@ namespace Draw2
 		public void PointsAreDrawnWithOneClickAndTheCentreWithTwo()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("X Point");
-			f.Click(50, 60);
+			f.Choose("X Point");
+			f.ClickAt(50, 60);
 			Assert.True(((ShapeDrawer)f.Drawing[0]).IsIncluded(50, 60));
-			f.Menu("Center Point");
-			f.Click(100, 100); f.Click(200, 140);
+			f.Choose("Center Point");
+			f.ClickAt(100, 100); f.ClickAt(200, 140);
 			Assert.True(((ShapeDrawer)f.Drawing[0]).IsIncluded(150, 120));
 		}
 
@@ -117,18 +117,18 @@ namespace Draw2
 		public void MarksFindTheEdgesAndCornersAlreadyDrawn()
 		{
 			ScriptedForm f = WithFigure();
-			f.Menu("Double Tick");
-			f.Click(200, 300);
+			f.Choose("Double Tick");
+			f.ClickAt(200, 300);
 			Assert.Equal(2, f.Drawing.Count);
-			f.Click(200, 100);
+			f.ClickAt(200, 100);
 			Assert.Equal(3, f.Drawing.Count);
 
-			f.Menu("Angle (Show Value)");
-			f.Click(101, 101); f.Click(130, 120); f.Click(160, 150);
+			f.Choose("Angle (Show Value)");
+			f.ClickAt(101, 101); f.ClickAt(130, 120); f.ClickAt(160, 150);
 			Assert.Contains("<angleValue>90</angleValue>", ShapeTests.Defs((ShapeDrawer)f.Drawing[0]));
 
-			f.Menu("N Equal Parts...", "4");
-			f.Click(250, 350);
+			f.Choose("N Equal Parts...", "4");
+			f.ClickAt(250, 350);
 			Assert.Contains("<equalparts>4</equalparts>", ShapeTests.Defs((ShapeDrawer)f.Drawing[0]));
 		}
 
@@ -136,10 +136,10 @@ namespace Draw2
 		public void ConesKeepWhetherHiddenEdgesAreDashed()
 		{
 			ScriptedForm f = new ScriptedForm();
-			f.Menu("Cone (Hidden Edges Dashed)");
-			f.Click(200, 300); f.Click(260, 320); f.Click(210, 100);
-			f.Menu("Cone (Hidden Edges Solid)");
-			f.Click(400, 300); f.Click(460, 320); f.Click(410, 100);
+			f.Choose("Cone (Hidden Edges Dashed)");
+			f.ClickAt(200, 300); f.ClickAt(260, 320); f.ClickAt(210, 100);
+			f.Choose("Cone (Hidden Edges Solid)");
+			f.ClickAt(400, 300); f.ClickAt(460, 320); f.ClickAt(410, 100);
 			Assert.Contains(">False<", ShapeTests.Defs((ShapeDrawer)f.Drawing[0]));
 			Assert.Contains(">True<", ShapeTests.Defs((ShapeDrawer)f.Drawing[1]));
 		}
