@@ -32,7 +32,7 @@ namespace Draw2
 		/// <summary>
 		/// Only the first click counts; later clicks are ignored once counter is one.
 		/// </summary>
-		public void NextPoint(int x,int y)
+		public virtual void NextPoint(int x,int y)
 		{
 			if (counter==0)
 			{
@@ -48,7 +48,7 @@ namespace Draw2
 		{
 			return new Point(x,y);
 		}
-		public bool HasCompleted()
+		public virtual bool HasCompleted()
 		{
 			if (counter==1)
 				return true;
@@ -85,7 +85,7 @@ namespace Draw2
 				return true;
 			else return false;
 		}
-		public void SetPos(int dx , int dy)
+		public virtual void SetPos(int dx , int dy)
 		{
 			DrawPoint.Offset(dx,dy);
 		}
