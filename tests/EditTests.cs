@@ -125,6 +125,34 @@ namespace Draw2
 		}
 
 		[Fact]
+		public void GroupingAgainAfterATurnLeavesTheShapesWhereTheyAre()
+		{
+			ScriptedForm f = new ScriptedForm();
+			f.Choose("Ellipse");
+			f.ClickAt(200, 200); f.ClickAt(260, 230);
+			f.Choose("Circle");
+			f.ClickAt(400, 300); f.ClickAt(420, 300);
+			f.Choose("Select");
+			object ellipse = f.Drawing[1];
+			f.ClickAt(200, 200);
+			f.Key(Keys.ShiftKey, true);
+			f.ClickAt(400, 300);
+			f.Key(Keys.ShiftKey, false);
+			f.Choose("Group");
+			f.Choose("Rotate");
+			f.Drag(300, 250, 280, 250);
+			f.Choose("Select");
+			Near(new Point(360, 290), ellipse);
+			Rectangle group = ((ShapeDrawer)f.Drawing[0]).GetDrawArea();
+			f.ClickAt(group.X + 5, group.Y + 5);
+			f.Choose("Ungroup");
+			f.Repaint();
+			f.Choose("Group");
+			f.Repaint();
+			Near(new Point(360, 290), ellipse);
+		}
+
+		[Fact]
 		public void TheSelectionMovesThroughTheStackingOrder()
 		{
 			ScriptedForm f = Drawn();
