@@ -49,11 +49,11 @@ namespace Draw2
 			m.DropDownItems.Add("&Point Symmetry...", null, new EventHandler(PointSymmetry_Click));
 
 			m = AddMenu("&Polygon");
-			AddTool(m, "Polygon...", delegate { int n = 0; return AskInt("Number of vertices:", ref n) ? new PolygonDrawer(n) : null; });
+			AddTool(m, "Polygon...", delegate { int n = 0; return AskInt("Number of vertices:", 3, ref n) ? new PolygonDrawer(n) : null; });
 			AddTool(m, "Quadrangle", delegate { return new QuadangleDrawer(); });
 			AddTool(m, "Rectangle", delegate { return new RectangleDrawer(); });
 			AddTool(m, "Square", delegate { return new SquareDrawer(); });
-			AddTool(m, "Regular Polygon...", delegate { int n = 0; return AskInt("Number of sides:", ref n) ? new RegularPolygonDrawer(n) : null; });
+			AddTool(m, "Regular Polygon...", delegate { int n = 0; return AskInt("Number of sides:", 3, ref n) ? new RegularPolygonDrawer(n) : null; });
 			AddTool(m, "Parallelogram", delegate { return new ParallelogramDrawer(); });
 			AddTool(m, "Lozenge", delegate { return new LozengeDrawer(); });
 			AddTool(m, "Trapezoid", delegate { return new TrapezoidDrawer(); });
@@ -98,8 +98,8 @@ namespace Draw2
 			AddTool(m, "Angle (Hide Value)", delegate { return new HideAngleInfoDrawer(drawing); });
 			AddTool(m, "Right Angle", delegate { return new RightAngleInfoDrawer(drawing); });
 			AddTool(m, "Distance Measure", delegate { return new DistanceMeasureDrawer(drawing); });
-			AddTool(m, "Predicted Division Points...", delegate { int n = 0; return AskInt("Number of parts:", ref n) ? new PredictLineDrawer(drawing, n) : null; });
-			AddTool(m, "N Equal Parts...", delegate { int n = 0; return AskInt("Number of parts:", ref n) ? new NPartsEqualDrawer(drawing, n) : null; });
+			AddTool(m, "Predicted Division Points...", delegate { int n = 0; return AskInt("Number of parts:", 1, ref n) ? new PredictLineDrawer(drawing, n) : null; });
+			AddTool(m, "N Equal Parts...", delegate { int n = 0; return AskInt("Number of parts:", 1, ref n) ? new NPartsEqualDrawer(drawing, n) : null; });
 			AddTool(m, "Line Bisector", delegate { return new LineBisectDrawer(drawing); });
 
 			m = AddMenu("&Solid");
@@ -166,12 +166,15 @@ namespace Draw2
 			MessageBox.Show(this, message, Text);
 		}
 
-		private bool AskInt(string prompt, ref int value)
+		/// <summary>
+		/// Asks for a count; one that does not parse, or is below least, is refused with a message.
+		/// </summary>
+		private bool AskInt(string prompt, int least, ref int value)
 		{
 			string s = Ask(prompt);
-			if (MathUtil.MakeInt(s, ref value))
+			if (MathUtil.MakeInt(s, ref value) && value >= least)
 				return true;
-			Tell("\"" + s + "\" is not a whole number.");
+			Tell("\"" + s + "\" is not a whole number of at least " + least + ".");
 			return false;
 		}
 

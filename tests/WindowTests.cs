@@ -55,14 +55,16 @@ namespace Draw2
 		}
 
 		[Fact]
-		public void ACountThatDoesNotParseIsRefused()
+		public void ACountThatDoesNotParseOrIsTooSmallIsRefused()
 		{
 			ScriptedForm f = WithFigure();
 			OperationMode before = f.Mode;
 			foreach (string tool in new string[] { "Polygon...", "Regular Polygon...", "Predicted Division Points...", "N Equal Parts..." })
 				f.Choose(tool, "five");
+			// A polygon needs three vertices at least.
+			f.Choose("Polygon...", "2");
 			Assert.Same(before, f.Mode);
-			Assert.Equal(4, f.Told.Count);
+			Assert.Equal(5, f.Told.Count);
 			Assert.Contains("five", (string)f.Told[0]);
 		}
 
