@@ -47,7 +47,15 @@ namespace Draw2
 			base.SVGDraw(SVGWriter);
 			SVGWriter.WriteEndElement();
 			SVGWriter.WriteEndElement();
+			SVGDrawDot(SVGWriter);
+			SVGWriter.WriteEndElement();
+		}
 
+		/// <summary>
+		/// Writes the visible dot, a filled circle of radius length at DrawPoint.
+		/// </summary>
+		protected void SVGDrawDot(XmlWriter SVGWriter)
+		{
 			SVGWriter.WriteStartElement("circle");
 			SVGWriter.WriteAttributeString("fill", "black");
 			SVGWriter.WriteAttributeString("stroke", "black");
@@ -55,7 +63,6 @@ namespace Draw2
 			SVGWriter.WriteAttributeString("cx", Convert.ToString(DrawPoint.X));
 			SVGWriter.WriteAttributeString("cy", Convert.ToString(DrawPoint.Y));
 			SVGWriter.WriteAttributeString("r", Convert.ToString(length));
-			SVGWriter.WriteEndElement();
 			SVGWriter.WriteEndElement();
 		}
 	}

@@ -4,9 +4,9 @@ using System.Xml;
 namespace Draw2
 {
 	/// <summary>
-	/// Two clicks; the centre (midpoint) of the two clicked points is marked with a point.
+	/// Two clicks; the centre (midpoint) of the two clicked points is marked with a black point.
 	/// </summary>
-	internal class CenterPointDrawer : PointDrawer
+	internal class CenterPointDrawer : BlackPointDrawer
 	{
 		private Point firstPoint, secondPoint;
 
@@ -63,7 +63,7 @@ namespace Draw2
 		public override void Draw(DrawTarget dt)
 		{
 			if (HasCompleted())
-				dt.DrawBlackPoint(DrawPoint.X, DrawPoint.Y);
+				base.Draw(dt);
 			else if (counter == 1)
 			{
 				Point c = Middle(firstPoint, currentP);
@@ -97,15 +97,7 @@ namespace Draw2
 			SVGWriter.WriteEndElement();
 			SVGWriter.WriteEndElement();
 			SVGWriter.WriteEndElement();
-
-			SVGWriter.WriteStartElement("circle");
-			SVGWriter.WriteAttributeString("fill", "black");
-			SVGWriter.WriteAttributeString("stroke", "black");
-			SVGWriter.WriteAttributeString("stroke-width", "1");
-			SVGWriter.WriteAttributeString("cx", DrawPoint.X.ToString());
-			SVGWriter.WriteAttributeString("cy", DrawPoint.Y.ToString());
-			SVGWriter.WriteAttributeString("r", length.ToString());
-			SVGWriter.WriteEndElement();
+			SVGDrawDot(SVGWriter);
 			SVGWriter.WriteEndElement();
 		}
 	}
