@@ -340,6 +340,34 @@ namespace Draw2
                 }
             }
         }
+
+        /// <summary>
+        /// Opens the g element of a tick mark and writes its type and three MarkPoints in defs, so
+        /// it can be read back; the caller writes the tick lines and closes the g element.
+        /// </summary>
+        protected void SVGDrawMarkPoints(XmlWriter SVGWriter,string type)
+        {
+            SVGWriter.WriteStartElement("g");
+            SVGWriter.WriteStartElement("defs");
+            SVGWriter.WriteStartElement("shape");
+            SVGWriter.WriteStartElement("type");
+            SVGWriter.WriteString(type);
+            SVGWriter.WriteEndElement();
+            string[] names={"firstpoint","secondpoint","markpoint"};
+            for(int i=0;i<3;i++)
+            {
+                SVGWriter.WriteStartElement(names[i]);
+                SVGWriter.WriteStartElement("x");
+                SVGWriter.WriteString(MarkPoints[i].X.ToString());
+                SVGWriter.WriteEndElement();
+                SVGWriter.WriteStartElement("y");
+                SVGWriter.WriteString(MarkPoints[i].Y.ToString());
+                SVGWriter.WriteEndElement();
+                SVGWriter.WriteEndElement();
+            }
+            SVGWriter.WriteEndElement();
+            SVGWriter.WriteEndElement();
+        }
         #endregion
     }
 }

@@ -24,38 +24,7 @@ namespace Draw2
 
 		public override void SVGDraw(XmlWriter SVGWriter)
 		{
-			SVGWriter.WriteStartElement("g");
-			SVGWriter.WriteStartElement("defs");
-			SVGWriter.WriteStartElement("shape");
-			SVGWriter.WriteStartElement("type");
-			SVGWriter.WriteString("singlelineinfodrawer");
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("firstpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[0].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[0].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("secondpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[1].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[1].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("markpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[2].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[2].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
+			SVGDrawMarkPoints(SVGWriter, "singlelineinfodrawer");
 			base.SVGDraw(SVGWriter);
 			SVGWriter.WriteEndElement();
 		}

@@ -67,54 +67,9 @@ namespace Draw2
 
 		public override void SVGDraw(XmlWriter SVGWriter)
 		{
-			//开始的结点再经常也都是 <g></g>
-			SVGWriter.WriteStartElement("g");
-
-			//然后是<defs></defs>节点
-			SVGWriter.WriteStartElement("defs");
-
-			//开始对shape的描述
-			SVGWriter.WriteStartElement("shape");
-
-			//先是shape的属性<type></type>
-			SVGWriter.WriteStartElement("type");		
-			SVGWriter.WriteString("trilineinfodrawer");
-			SVGWriter.WriteEndElement();
-
-			//写出三个点
-			SVGWriter.WriteStartElement("firstpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[0].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[0].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("secondpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[1].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[1].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("markpoint");
-			SVGWriter.WriteStartElement("x");
-			SVGWriter.WriteString(MarkPoints[2].X.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteStartElement("y");
-			SVGWriter.WriteString(MarkPoints[2].Y.ToString());
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-			SVGWriter.WriteEndElement();
-					//到这里就把<defs></defs>结束了
-
-			SVGWriter.WriteEndElement();
-			// The base writer's output sits inside this <g>, after <defs>; the final
-			// WriteEndElement closes that <g>.
+			SVGDrawMarkPoints(SVGWriter, "trilineinfodrawer");
 			base.SVGDraw(SVGWriter);
-			//最后画线的最后一步结点
-			SVGWriter.WriteEndElement();	
+			SVGWriter.WriteEndElement();
 		}
 
 
