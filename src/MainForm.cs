@@ -310,6 +310,8 @@ namespace Draw2
 		internal void SaveSvg(string fileName)
 		{
 			Rectangle area = drawing.GetDrawArea();
+			// Grown by the 1-pixel stroke on every side, so edges on the border are drawn whole.
+			area.Inflate(1, 1);
 			XmlTextWriter writer = new XmlTextWriter(fileName, Encoding.UTF8);
 			writer.Formatting = Formatting.Indented;
 			writer.WriteStartDocument();

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -73,7 +74,12 @@ namespace Draw2
 			XmlDocument doc = new XmlDocument();
 			doc.Load(path);
 			Assert.Equal("svg", doc.DocumentElement.LocalName);
-			Assert.Equal(f.Drawing.GetDrawArea().Width.ToString(), doc.DocumentElement.GetAttribute("width"));
+			// The root holds the drawn area with room to spare for the strokes on its border.
+			string[] box = doc.DocumentElement.GetAttribute("viewBox").Split(' ');
+			Rectangle area = f.Drawing.GetDrawArea();
+			Rectangle root = new Rectangle(int.Parse(box[0]), int.Parse(box[1]), int.Parse(box[2]), int.Parse(box[3]));
+			Assert.True(root.X < area.X && root.Y < area.Y && root.Right > area.Right && root.Bottom > area.Bottom, root + " does not hold " + area);
+			Assert.Equal(box[2], doc.DocumentElement.GetAttribute("width"));
 
 			ScriptedForm g = new ScriptedForm();
 			g.OpenSvg(path);
