@@ -268,16 +268,16 @@ namespace Draw2
 		}
 
 		/// <summary>
-		/// Re-enabling folds the rotation about RotateCenter into the shape. The centre is moved by
-		/// affine and the angle grows by RotateAngle, so later drawing uses only the own-centre
-		/// rotation.
+		/// Re-enabling folds the rotation about RotateCenter into the shape. All four points move
+		/// with the centre, moved by affine, and the angle grows by RotateAngle, so later drawing
+		/// uses only the own-centre rotation.
 		/// </summary>
 		public void EnableRotateCenter(bool bEnable)
 		{
 			if (bEnable)
 			{
-				Point p = Points[0];
-				Points[0] = MathUtil.affine(p, RotateCenter, RotateAngle);
+				Point p = MathUtil.affine(Points[0], RotateCenter, RotateAngle);
+				SetPos(p.X - Points[0].X, p.Y - Points[0].Y);
 				angle += RotateAngle;
 				RotateAngle = 0;
 			}
@@ -353,15 +353,9 @@ namespace Draw2
 				}
 				else
 				{
-					int dx = Points[i].X - RotateCenter.X;
-					int dy = Points[i].Y - RotateCenter.Y;
-					int x =  (int)(dx*Math.Cos(angle) - dy*Math.Sin(angle));
-					int y =  (int)(dx*Math.Sin(angle) + dy*Math.Cos(angle));
-					
-					x += RotateCenter.X;
-					y += RotateCenter.Y;
-
-					TransformedPoints[i] = new Point(x, y);
+					// The own turn about Points[0], then the shared turn about RotateCenter, as
+					// EnableRotateCenter bakes them in.
+					TransformedPoints[i] = MathUtil.affine(RotatePoint(Points[0], Points[i], angle), RotateCenter, RotateAngle);
 				}
 			}
 			transeformedPoints = TransformedPoints;

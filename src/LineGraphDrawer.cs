@@ -19,6 +19,8 @@ namespace Draw2
 		private Point secondLatestPoint;
 
 		private double angle;
+		private Point RotateCenter;
+		private bool RotateCenterEnabled = true;
 
 		// 現在描いていて未確定の線の終点
 		private Point currentPoint;
@@ -182,14 +184,21 @@ namespace Draw2
 			this.angle = angle;
 		}
 
+		// PolygonDrawer と同じく，描いた座標を点列に焼き込み角度を戻す
 		public void EnableRotateCenter( bool bEnable )
 		{
-			// 角度にも中心点にも関係しないので放置
+			Point[] p = new Point[ points.Count ];
+			GetDrawPoint().CopyTo( p , 0 );
+			// 最後の点は一つ前の点と同じ
+			p[ p.Length-1 ] = p[ p.Length-2 ];
+			points = new Queue( p );
+			angle = 0;
+			RotateCenterEnabled = bEnable;
 		}
 
 		public void SetRotateCenter( int cx , int cy )
 		{
-			// 角度にも中心点にも関係しないので放置
+			RotateCenter = new Point( cx , cy );
 		}
 
 		public int NumberOfTop()
@@ -221,6 +230,12 @@ namespace Draw2
 			{
 				XAverage /= an.Length;
 				YAverage /= an.Length;
+			}
+			// 共有の回転中心があれば，その周りに回す
+			if( !RotateCenterEnabled )
+			{
+				XAverage = RotateCenter.X;
+				YAverage = RotateCenter.Y;
 			}
 
 			int l = 0;

@@ -31,6 +31,8 @@ namespace Draw2 {
 		/// </summary>
 		protected bool flag;
 		protected double angle;
+		private Point RotateCenter;
+		private bool RotateCenterEnabled = true;
 
 		/// <summary>
 		/// 初始化 LinesDrawer 類別的新執行個體。
@@ -150,10 +152,20 @@ namespace Draw2 {
 			this.angle = angle;
 		}
 
+		/// <summary>
+		/// As in PolygonDrawer, the drawn ends become the segment's own and the angle is reset.
+		/// </summary>
 		public void EnableRotateCenter(bool bEnable) {
+			Point[] p = drawPoint();
+			int first = flag ? 0 : 2;
+			Points[first] = p[0];
+			Points[first + 1] = p[1];
+			angle = 0;
+			RotateCenterEnabled = bEnable;
 		}
 
 		public void SetRotateCenter(int cx, int cy) {
+			RotateCenter = new Point(cx, cy);
 		}
 
 		public void DrawInfo(DrawTarget target) {
@@ -222,6 +234,9 @@ namespace Draw2 {
 
 		//====================================
 		private Point rotatePoint(Point rotateP, Point centerPoint, double angle) {
+			// A shared centre, when set, takes the place of the midpoint.
+			if (!RotateCenterEnabled)
+				centerPoint = RotateCenter;
 		    //將該點做Translation，使該點在以旋轉中心為原點的系統中
 			int mx = rotateP.X - centerPoint.X;				
 			int my = rotateP.Y - centerPoint.Y;				

@@ -16,6 +16,10 @@ namespace Draw2
 		protected int counter;
 		protected Point currentP;
 		protected int length = 2;
+		private Point RotateCenter;
+		private bool RotateCenterEnabled = true;
+		// How far the turn about the shared centre has moved the point so far.
+		private Size turned;
 		public PointDrawer()
 		{
 			counter=0;
@@ -89,9 +93,18 @@ namespace Draw2
 		{
 			DrawPoint.Offset(dx,dy);
 		}
+		/// <summary>
+		/// A point's own turn does nothing; about a shared centre the point moves, through SetPos so
+		/// that subclasses move their other points with it.
+		/// </summary>
 		public void SetAngle(double angle)
 		{
-			//For Do nothing
+			if (RotateCenterEnabled)
+				return;
+			Point p = MathUtil.affine(DrawPoint - turned, RotateCenter, angle);
+			Size move = new Size(p.X - DrawPoint.X, p.Y - DrawPoint.Y);
+			SetPos(move.Width, move.Height);
+			turned += move;
 		}
 		public int NumberOfTop()
 		{
@@ -109,15 +122,19 @@ namespace Draw2
 		{
 			//Nothing to do
 		}
+		/// <summary>
+		/// The point already stands where it was turned, so that place becomes its own.
+		/// </summary>
 		public void EnableRotateCenter(bool bEnable)
 		{
-			
+			turned = Size.Empty;
+			RotateCenterEnabled = bEnable;
 		}
 
 
 		public void SetRotateCenter(int cx, int cy)
 		{
-		
+			RotateCenter = new Point(cx, cy);
 		}
 		public virtual void Draw(DrawTarget dt)
 		{

@@ -15,6 +15,8 @@ namespace Draw2
 		private Point latestPoint;
 		private Point secondLatestPoint;
 		private double angle;
+		private Point RotateCenter;
+		private bool RotateCenterEnabled = true;
 		private Point currentPoint;
 		public SplineDrawer()
 		{
@@ -300,12 +302,23 @@ namespace Draw2
 			this.angle = angle;
 		}
 
+		/// <summary>
+		/// As in PolygonDrawer, the drawn points become the spline's own and the angle is reset; the
+		/// last point again repeats the one before it.
+		/// </summary>
 		public void EnableRotateCenter(bool bEnable)
 		{
+			Point[] p = new Point[points.Count];
+			GetDrawPoint().CopyTo(p,0);
+			p[p.Length-1] = p[p.Length-2];
+			points = new Queue(p);
+			angle = 0;
+			RotateCenterEnabled = bEnable;
 		}
 
 		public void SetRotateCenter(int cx, int cy)
 		{
+			RotateCenter = new Point(cx,cy);
 		}
 
 		public int NumberOfTop()
@@ -337,6 +350,11 @@ namespace Draw2
 			if(drawPoints.Length > 0){
 				cx = (int) cx/drawPoints.Length;
 				cy = (int) cy/drawPoints.Length;
+			}
+			// A shared centre, when set, takes the place of the average.
+			if(!RotateCenterEnabled){
+				cx = RotateCenter.X;
+				cy = RotateCenter.Y;
 			}
 
 			int i = 0;

@@ -20,6 +20,14 @@ namespace Draw2
 			Assert.True(System.Math.Abs(c.X - expected.X) <= 2 && System.Math.Abs(c.Y - expected.Y) <= 2, c + " is not near " + expected);
 		}
 
+		static void OnPlaces(Point[] expected, ShapeDrawer shape)
+		{
+			Point[] drawn = (Point[])new ArrayList(shape.GetDrawPoint()).ToArray(typeof(Point));
+			Assert.Equal(expected.Length, drawn.Length);
+			for (int i = 0; i < drawn.Length; i++)
+				Assert.True(System.Math.Abs(drawn[i].X - expected[i].X) <= 1 && System.Math.Abs(drawn[i].Y - expected[i].Y) <= 1, drawn[i] + " is not on " + expected[i]);
+		}
+
 		static ArrayList Selected(ScriptedForm f)
 		{
 			return ((SelectMode)f.Mode).GetSelectedShapeList();
@@ -195,6 +203,64 @@ namespace Draw2
 			f.Drag(350, 300, 370, 310);
 			Near(new Point(370, 310), circle);
 			Assert.Equal(80, ((ShapeDrawer)circle).GetDrawArea().Width);
+		}
+	
+
+		[Fact]
+		public void PointSymmetryPutsALineGraphAndAPointOnTheirMirrorPlaces()
+		{
+			ScriptedForm f = new ScriptedForm();
+			f.Choose("Line Graph");
+			f.ClickAt(100, 100); f.ClickAt(180, 140); f.ClickAt(140, 200); f.ClickAt(140, 200);
+			f.Choose("Center Point");
+			f.ClickAt(80, 380); f.ClickAt(120, 420);
+			f.Choose("Select");
+			ShapeDrawer graph = (ShapeDrawer)f.Drawing[1], point = (ShapeDrawer)f.Drawing[0];
+			f.ClickAt(150, 150);
+			f.Key(Keys.ShiftKey, true);
+			f.ClickAt(100, 400);
+			f.Key(Keys.ShiftKey, false);
+			f.Choose("Point Symmetry...", "400", "300");
+			f.Repaint();
+			Point[] mirror = { new Point(700, 500), new Point(620, 460), new Point(660, 400) };
+			OnPlaces(mirror, graph);
+			Near(new Point(700, 200), point);
+
+			// Leaving the mode bakes the turn in, and the centre point is saved where it stands.
+			f.Choose("Select");
+			OnPlaces(mirror, graph);
+			Near(new Point(700, 200), ShapeTests.SaveAndLoad(point));
+		}
+
+		[Fact]
+		public void AFourPointCircleArcTurnsWithItsGroupAndStaysThereUngrouped()
+		{
+			ScriptedForm f = new ScriptedForm();
+			f.Choose("Four-Point Circle Arc");
+			f.ClickAt(500, 170); f.ClickAt(540, 170); f.ClickAt(540, 170); f.ClickAt(500, 210);
+			f.Choose("Black Point");
+			f.ClickAt(300, 170);
+			f.Choose("Select");
+			ShapeDrawer arc = (ShapeDrawer)f.Drawing[1];
+			f.ClickAt(500, 170);
+			f.Key(Keys.ShiftKey, true);
+			f.ClickAt(300, 170);
+			f.Key(Keys.ShiftKey, false);
+			f.Choose("Group");
+
+			// Half a turn about the group's centre, (419,170).
+			f.Choose("Rotate");
+			f.Drag(400, 170, 380, 170);
+			Near(new Point(338, 170), arc);
+			f.Choose("Select");
+			f.ClickAt(419, 170);
+			f.Choose("Ungroup");
+			f.Repaint();
+			Near(new Point(338, 170), arc);
+			Assert.Equal(80, arc.GetDrawArea().Width);
+			// The quarter below and right of the centre now lies above and left of it.
+			foreach (Point p in ((FourPointCircleArcDrawer)arc).getArcPoints(40, 40))
+				Assert.True(p.X <= 340 && p.Y <= 172, p + " is not on the mirrored quarter");
 		}
 	}
 }
