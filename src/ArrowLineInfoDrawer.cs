@@ -74,6 +74,10 @@ namespace Draw2
 
                 double angle = Math.Atan2(dy, dx);
                 double normalIntersectAngle = angle - angle1;
+                // Taken into (-180,180] degrees, so directions on either side of the 180 degree
+                // seam compare as close.
+                if (normalIntersectAngle > Math.PI) normalIntersectAngle -= 2 * Math.PI;
+                if (normalIntersectAngle <= -Math.PI) normalIntersectAngle += 2 * Math.PI;
 
                 Point newDirPoint = new Point(x, y);
                 // An angle within 90 degrees of the first-to-second direction picks the second
@@ -119,7 +123,7 @@ namespace Draw2
         /// <summary>
         /// Returns the two barb ends of an arrowhead pointing from firstP to secondP. Example:
         /// firstP (0,0), secondP (20,0), distance 8 gives base (12,0) and barbs (12,8) and (12,-8).
-        /// If the points coincide the division yields NaN and the casts give undefined coordinates.
+        /// If the points coincide there is no direction and no barbs are returned.
         /// </summary>
         private Queue getArrowPoint(Point firstP, Point secondP)
         {
@@ -130,7 +134,7 @@ namespace Draw2
 
 
             double m = distance;
-            if (m > 0)
+            if (m > 0 && (deltax != 0 || deltay != 0))
             {
 
                 double dx = distance * (deltax / Math.Sqrt(Math.Pow(deltax, 2) + Math.Pow(deltay, 2)));
@@ -203,6 +207,16 @@ namespace Draw2
                     counter++;
                 }
             }
+        }
+
+        /// <summary>
+        /// Moves the tip with the mark points.
+        /// </summary>
+        public override void SetPos(int dx, int dy)
+        {
+            base.SetPos(dx, dy);
+            if (HasCompleted())
+                ArrowPoint.Offset(dx, dy);
         }
 
         public override bool HasCompleted()

@@ -427,7 +427,7 @@ namespace Draw2
 				}
 				else if (counter == 3)//判断当前的条件是否三点成圆，成圆的话则开始画arc,此时Points[2]为数据点
 				{
-					if (IsTriangle(Points[0], Points[1], currentPoint))
+					if (IsTriangle(Points[0], Points[1], Points[2]))
 					{
 						
 						DrawInfoArc(Points[0], Points[1], Points[2]);

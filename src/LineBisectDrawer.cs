@@ -256,14 +256,11 @@ namespace Draw2
 				finalAngle = finalAngle - Math.PI*2;
 
 			// When no arm lies on one side of the cursor, the pair of arms enclosing it crosses
-			// 0°. Both extremes are mapped into (-180,180] and averaged, e.g. 350° and 20° become
-			// -10° and 20°, which gives 5°.
+			// 0°. The largest arm is taken 360° down and averaged with the smallest, e.g. 350°
+			// and 20° become -10° and 20°, which gives 5°; 150° and 10° give -100°.
 			if(greater > currentA || smaller < currentA)
 			{
-				if(temp1 > 180)
-					temp1 = temp1-360;
-				if(temp3 > 180)
-					temp3 = temp3-360;
+				temp1 = temp1-360;
 				finalAngle = (temp3+temp1)/2;
 				finalAngle = finalAngle / (180/Math.PI);
 			}
@@ -472,8 +469,8 @@ namespace Draw2
 		public bool IsIncluded(int X,int Y)
 		{
 			Rectangle testRect = GetDrawArea();
-			// Strict comparisons, so points on the box border are not counted as inside.
-			return (X>testRect.X && X<testRect.Right && Y>testRect.Y && Y<testRect.Bottom);
+			// The border counts, so a horizontal or vertical line can be hit.
+			return (X>=testRect.X && X<=testRect.Right && Y>=testRect.Y && Y<=testRect.Bottom);
 		}
 
 		//需要调整各个点的位置

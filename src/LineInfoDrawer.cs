@@ -134,7 +134,7 @@ namespace Draw2
             foreach(ShapeDrawer sd in shapeList)
             {
                 // Shapes with more than two vertices are closed, so the last vertex is joined back
-                // to the first.
+                // to the first; line graphs and splines stay open.
                 if (sd.NumberOfTop()>2)
                 {
                     Queue temp=sd.GetDrawPoint();
@@ -145,8 +145,11 @@ namespace Draw2
                         tempQue.Enqueue(points[i]);
                         tempQue.Enqueue(points[i+1]);
                     }
-                    tempQue.Enqueue(points[points.Length-1]);
-                    tempQue.Enqueue(points[0]);
+                    if (!(sd is LineGraphDrawer || sd is SplineDrawer))
+                    {
+                        tempQue.Enqueue(points[points.Length-1]);
+                        tempQue.Enqueue(points[0]);
+                    }
                 }
                 // Two-vertex shapes contribute only their single segment; shapes with fewer
                 // vertices are skipped.
@@ -255,9 +258,9 @@ namespace Draw2
         }
 
         /// <summary>
-        /// Moves the stored mark points; the queued tick points are left as they are.
+        /// Moves the stored mark points, and the tick points with them.
         /// </summary>
-        public void SetPos(int dx,int dy)
+        public virtual void SetPos(int dx,int dy)
         {
             if (HasCompleted())
             {
@@ -265,6 +268,7 @@ namespace Draw2
                 {
                     MarkPoints[i].Offset(dx,dy);
                 }
+                SetMarkLine();
             }
         }
 		

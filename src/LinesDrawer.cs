@@ -130,8 +130,8 @@ namespace Draw2 {
 
 		public bool IsIncluded(int X, int Y) {
 			Rectangle rec = GetDrawArea();
-			// The comparisons are strict, so a click exactly on the rectangle edge is not a hit.
-			return (X > rec.X && X < rec.Right && Y > rec.Y && Y < rec.Bottom);
+			// The border counts, so a horizontal or vertical line can be hit.
+			return (X >= rec.X && X <= rec.Right && Y >= rec.Y && Y <= rec.Bottom);
 		}
 
 		/// <summary>

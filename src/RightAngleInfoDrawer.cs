@@ -630,12 +630,11 @@ namespace Draw2
 					//Calculation of the angle between two points
 					double p2tox = Math.Atan2(returnP[0].Y - returnP[2].Y, returnP[0].X - returnP[2].X);
 					double p2toy = Math.Atan2(returnP[1].Y - returnP[2].Y, returnP[1].X - returnP[2].X);
-					// The angle is rounded to 0.1° and compared exactly, which is stricter than
-					// the ±1° that Draw uses. A mark that is visible on screen can be left out of
-					// the SVG.
+					// The angle is rounded to 0.1° and takes the same ±1° as Draw, so a mark that
+					// is visible on screen is saved.
 					double angle = Math.Round(Math.Abs(p2tox - p2toy) * 180 / Math.PI, 1);
 					//Determine whether it is a right angle
-					if (angle.Equals(90d) || angle.Equals(270d))
+					if (IsRightAngle(angle))
 					{
 						//Start Graph
 						SVGWriter.WriteStartElement("g");

@@ -61,9 +61,60 @@ namespace Draw2
 			// One tick across the top edge at x=150, however often it is drawn.
 			Assert.Equal(new Rectangle(150, 97, 0, 6), d.GetDrawArea());
 			Assert.Equal(Svg(d).IndexOf("<line"), Svg(d).LastIndexOf("<line"));
+			// Moved, the tick goes along before the next paint.
+			d.SetPos(10, 0);
+			Assert.Equal(new Rectangle(160, 97, 0, 6), d.GetDrawArea());
 			ShapeDrawer back = SaveAndLoad(d);
 			Assert.IsType<SingleLineInfoDrawer>(back);
 			Assert.Equal(Defs(d), Defs(back));
+		}
+
+		[Fact]
+		public void AnArrowPointsAcrossTheSeamMovesWholeAndHasNoHeadOnItsMark()
+		{
+			ScriptedForm f = new ScriptedForm();
+			f.Choose("Segment");
+			f.ClickAt(300, 100); f.ClickAt(100, 100);
+			f.Choose("Arrow Mark");
+			f.ClickAt(200, 100); f.ClickAt(150, 99);
+			ShapeDrawer arrow = (ShapeDrawer)f.Drawing[0];
+			Assert.Equal(new Rectangle(150, 92, 8, 16), arrow.GetDrawArea());
+			f.Choose("Select");
+			f.Drag(152, 100, 152, 150);
+			Assert.Equal(new Rectangle(150, 142, 8, 16), arrow.GetDrawArea());
+
+			ArrowLineInfoDrawer onMark = new ArrowLineInfoDrawer(new Point(300, 100), new Point(100, 100), new Point(200, 100), new Point(200, 100));
+			Assert.Equal(new Rectangle(200, 100, 0, 0), onMark.GetDrawArea());
+		}
+
+		[Fact]
+		public void ABisectorSnapsBetweenTheArmsAroundTheCursorAndIsHitWhenLevel()
+		{
+			LineBisectDrawer d = new LineBisectDrawer(Square());
+			Click(d, 100, 100);
+			// Both arms (0 and 90 degrees) lie below the cursor's 207 degrees: the bisector is 225.
+			Point p = d.ModifyPoint(80, 90);
+			Assert.True(p.X < 100 && p.Y < 100, p.ToString());
+
+			ArrayList wedge = new ArrayList();
+			wedge.Add(new PolygonDrawer(3, 0, new Point[] { new Point(100, 100), new Point(200, 50), new Point(200, 150) }));
+			d = new LineBisectDrawer(wedge);
+			Click(d, 100, 100);
+			Click(d, 150, 100);
+			Assert.True(d.HasCompleted());
+			Assert.True(d.IsIncluded(125, 100));
+		}
+
+		[Fact]
+		public void ARightAngleMarkOnATiltedPixelCornerIsSaved()
+		{
+			// The corner at (100,100) is 90.4 degrees, as whole pixels give it; the mark shows 90.3.
+			ArrayList list = new ArrayList();
+			list.Add(new PolygonDrawer(4, 0, new Point[] { new Point(100, 100), new Point(200, 130), new Point(169, 231), new Point(69, 201) }));
+			RightAngleInfoDrawer d = new RightAngleInfoDrawer(list);
+			Click(d, 100, 100); Click(d, 200, 130); Click(d, 69, 201); Click(d, 145, 150);
+			Assert.True(d.HasCompleted());
+			Assert.IsType<RightAngleInfoDrawer>(SaveAndLoad(d));
 		}
 
 		[Fact]

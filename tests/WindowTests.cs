@@ -73,6 +73,7 @@ namespace Draw2
 		{
 			ScriptedForm f = WithFigure();
 			Assert.Equal(new Point[] { new Point(100, 350), new Point(400, 350) }, Vertices((ShapeDrawer)f.Drawing[0]));
+			Assert.True(((ShapeDrawer)f.Drawing[0]).IsIncluded(250, 350));
 
 			f.Choose("Parallel Line");
 			f.ClickAt(400, 400); f.ClickAt(500, 450);
