@@ -16,8 +16,8 @@ namespace Draw2 {
 		protected bool RotateCenterEnabled = true;
 		protected Point RotateCenter;
 		/// <summary>
-		/// Filled only by Draw or GetDrawPoint. GetDrawArea and EnableRotateCenter read it, so they
-		/// fail before the first completed draw.
+		/// Filled by Draw, GetDrawPoint and SVGDraw. GetDrawArea and EnableRotateCenter read it, so
+		/// they fail before the first completed draw.
 		/// </summary>
 		protected Point[] transformedPoint;
 
@@ -192,8 +192,9 @@ namespace Draw2 {
 
 
 		public virtual void SVGDraw(XmlWriter SVGWriter) {
-			// Exports the unrotated points. The angle is not applied here.
-			Point[] tops = getTops(centerPoint, topPoint);
+			// Exports the points as drawn, turned by the angle.
+			GetDrawPoint();
+			Point[] tops = getTops(transformedPoint[0], transformedPoint[1]);
 
 			SVGWriter.WriteStartElement("polygon");
                 SVGWriter.WriteAttributeString("fill", "none");
@@ -207,15 +208,15 @@ namespace Draw2 {
 				SVGWriter.WriteAttributeString("points", temp.ToString().Substring(0,temp.Length-1));
 			SVGWriter.WriteEndElement();
 
-			int radius = Radius(centerPoint, topPoint);
+			int radius = Radius(transformedPoint[0], transformedPoint[1]);
     		
 			SVGWriter.WriteStartElement("circle");
                 SVGWriter.WriteAttributeString("fill", "none");
                 SVGWriter.WriteAttributeString("stroke", "black");
                 SVGWriter.WriteAttributeString("stroke-width", "1");
                 
-  			    SVGWriter.WriteAttributeString("cx",centerPoint.X.ToString());
-   			    SVGWriter.WriteAttributeString("cy",centerPoint.Y.ToString());
+  			    SVGWriter.WriteAttributeString("cx",transformedPoint[0].X.ToString());
+   			    SVGWriter.WriteAttributeString("cy",transformedPoint[0].Y.ToString());
    			    SVGWriter.WriteAttributeString("r",radius.ToString());
    			SVGWriter.WriteEndElement();
 

@@ -61,15 +61,15 @@ namespace Draw2
 			}
 			else
 			{
-				// 図形についてかない回転の場合
-				Point[] poi = { start , center };
+				// 図形についてかない回転の場合: the own turn about the centre, then the shared turn
+				Point[] poi = { MathUtil.affine( start , center , angle ) , center };
 
 				for(int i=0 ; i<poi.Length ; i++ )
 				{
 					int x = poi[i].X - this.RotateCenter.X;
 					int y = poi[i].Y - this.RotateCenter.Y;
-					int x1 = (int)( x*Math.Cos(this.angle) - y*Math.Sin(this.angle) );
-					int y1 = (int)( x*Math.Sin(this.angle) + y*Math.Cos(this.angle) );
+					int x1 = (int)( x*Math.Cos(this.RotateAngle) - y*Math.Sin(this.RotateAngle) );
+					int y1 = (int)( x*Math.Sin(this.RotateAngle) + y*Math.Cos(this.RotateAngle) );
 
 					x1 += this.RotateCenter.X;
 					y1 += this.RotateCenter.Y;
@@ -144,14 +144,16 @@ namespace Draw2
 
 		/// <summary>
 		/// Switching back to following the shape bakes the shared rotation in: the centre moves to
-		/// its rotated place and RotateAngle is added to angle, so the shape stays where it was
-		/// drawn.
+		/// its rotated place, the start point with it, and RotateAngle is added to angle, so the
+		/// shape stays where it was drawn.
 		/// </summary>
 		public virtual void EnableRotateCenter( bool bEnable )
 		{
 			if( bEnable )
 			{
-				center = MathUtil.affine( center , RotateCenter , RotateAngle );
+				Point moved = MathUtil.affine( center , RotateCenter , RotateAngle );
+				start.Offset( moved.X - center.X , moved.Y - center.Y );
+				center = moved;
 				
 				angle += RotateAngle;
 				RotateAngle = 0;

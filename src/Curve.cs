@@ -191,14 +191,11 @@ namespace Draw2
 				if ( endAngle < 0 )
 					endAngle += 360;
 
-				// Keeps beginAngle <= endAngle, so the sweep always runs counter-clockwise from
-				// the smaller angle.
+				// Keeps beginAngle <= endAngle: an end below the start is taken a turn on, so the
+				// sweep runs from the start through 0° to the end, as getArcPoints does.
 				if (beginAngle > endAngle)
 				{
-					double tempAngle = beginAngle;
-					beginAngle = endAngle;
-					endAngle = tempAngle;
-
+					endAngle += 360;
 				}
 				fNext = true;
 
@@ -444,7 +441,7 @@ namespace Draw2
 
 
 				// Reverses the first run in place, over indices 0..turnPoint.
-				for(int ii = 0; ii < turnPoint/2; ii++)
+				for(int ii = 0; ii < (turnPoint+1)/2; ii++)
 				{
 					double tempx = tempArray[0, ii];
 					double tempy = tempArray[1, ii];
@@ -459,7 +456,7 @@ namespace Draw2
 				turnPoint++;
 				// Reverses the second run in place, over indices turnPoint+1..j-1, by swapping
 				// mirrored positions around its middle.
-				for(i = turnPoint; i < (turnPoint+j-1)/2; i++)
+				for(i = turnPoint; i < (turnPoint+j)/2; i++)
 				{
 					double tempx = tempArray[0, i];
 					double tempy = tempArray[1, i];
@@ -701,9 +698,8 @@ namespace Draw2
             int inX = tp.Length;
             Point pe = tp[0];
             st.Append('M').Append(pe.X).Append(',').Append(pe.Y).Append(' ');
-            // Writes from the second sample up to the one before last. The final sample is never
-            // written.
-            for (int i = 1; i < inX-1; i++)
+            // Writes from the second sample up to the last.
+            for (int i = 1; i < inX; i++)
             {
                 st.Append(tp[i].X).Append(',').Append(tp[i].Y).Append(' ');
             }

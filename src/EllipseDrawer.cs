@@ -54,11 +54,11 @@ namespace Draw2
             Points = new double[2, 4 * a + 3];//椭圆离散点
             int i = 0;
             // Steps x from a down to 0 and fills four mirrored positions for each step, giving a
-            // closed run of points. When a is 0 the division by a yields a non-number.
+            // closed run of points. When a is 0 the ellipse is a vertical line of half-height b.
             for (int x = a; x >= 0; x--)
             {
                 int tempM = x;
-                double tempN = b * (Math.Sqrt(Math.Pow(a, 2) - Math.Pow(tempM, 2)) / a);
+                double tempN = a == 0 ? b : b * (Math.Sqrt(Math.Pow(a, 2) - Math.Pow(tempM, 2)) / a);
                 Points[0, i] = center.X + tempM;
                 Points[1, i] = center.Y + tempN;
                 Points[0, 2 * a + 1 - i] = center.X - tempM;
@@ -89,11 +89,11 @@ namespace Draw2
         }
         public Point[] getPoints()
         {
-            // When the rotate-centre flag is set the ellipse turns about its own centre; otherwise
-            // it turns about RotateCenter.
+            // The ellipse turns about its own centre; without the rotate-centre flag it then turns
+            // about RotateCenter by RotateAngle too, as Draw does.
             if (RotateCenterEnabled)
                 return getPointsFromRotateP(center);
-            return getPointsFromRotateP(RotateCenter);
+            return MathUtil.affine(getPointsFromRotateP(center), RotateCenter, RotateAngle);
         }
 
         public override void EnableRotateCenter(bool bEnable)
@@ -158,11 +158,14 @@ namespace Draw2
             SVGWriter.WriteString(start.Y.ToString());
             SVGWriter.WriteEndElement();
             SVGWriter.WriteEndElement();
+            SVGWriter.WriteStartElement("angle");
+            SVGWriter.WriteString(angle.ToString());
+            SVGWriter.WriteEndElement();
             SVGWriter.WriteEndElement();
             SVGWriter.WriteEndElement();
 
-            // The ellipse is exported as a polygon of sampled points, and the defs keep the centre
-            // and start point so the shape can be rebuilt.
+            // The ellipse is exported as a polygon of sampled points, and the defs keep the centre,
+            // start point and angle so the shape can be rebuilt.
             SVGWriter.WriteStartElement("polygon");
             SVGWriter.WriteAttributeString("fill", "none");
             SVGWriter.WriteAttributeString("stroke", "black");

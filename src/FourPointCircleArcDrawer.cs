@@ -157,10 +157,9 @@ namespace Draw2
                                             SB.Append('M').Append(p.X).Append(',').Append(p.Y).Append(' ');
                                             {
 
-                                                // The last arc point is left out of the path data,
-                                                // and the final character is trimmed to drop the
+                                                // The final character is trimmed to drop the
                                                 // trailing space.
-                                                for (int i = 1; i < count - 1; i++)
+                                                for (int i = 1; i < count; i++)
                                                 {
                                                     SB.Append(tPoint[i].X).Append(',').Append(tPoint[i].Y).Append(' ');
                                                 }

@@ -556,15 +556,16 @@ namespace Draw2
 			SVGWriter.WriteEndElement();	//shapeの終わり
 			SVGWriter.WriteEndElement();	//defsの終わり
 
-			//直線と円を描く
+			//直線と円を描く, turned as on screen
+			Point[] points = getPoints();
 			SVGWriter.WriteStartElement("line");
 			SVGWriter.WriteAttributeString("fill", "none");
 			SVGWriter.WriteAttributeString("stroke", "black");
 			SVGWriter.WriteAttributeString("stroke-width", "1");
-			SVGWriter.WriteAttributeString("x1", firstPoint.X.ToString() );
-			SVGWriter.WriteAttributeString("y1", firstPoint.Y.ToString() );
-			SVGWriter.WriteAttributeString("x2", secondPoint.X.ToString() );
-			SVGWriter.WriteAttributeString("y2", secondPoint.Y.ToString() );
+			SVGWriter.WriteAttributeString("x1", points[0].X.ToString() );
+			SVGWriter.WriteAttributeString("y1", points[0].Y.ToString() );
+			SVGWriter.WriteAttributeString("x2", points[1].X.ToString() );
+			SVGWriter.WriteAttributeString("y2", points[1].Y.ToString() );
 			SVGWriter.WriteEndElement();
 
 			int radius = Distance(firstPoint, secondPoint, centerPoint);
@@ -572,8 +573,8 @@ namespace Draw2
 			SVGWriter.WriteAttributeString("fill", "none");
 			SVGWriter.WriteAttributeString("stroke", "black");
 			SVGWriter.WriteAttributeString("stroke-width", "1");
-			SVGWriter.WriteAttributeString("cx", centerPoint.X.ToString() );
-			SVGWriter.WriteAttributeString("cy", centerPoint.Y.ToString() );
+			SVGWriter.WriteAttributeString("cx", points[2].X.ToString() );
+			SVGWriter.WriteAttributeString("cy", points[2].Y.ToString() );
 			SVGWriter.WriteAttributeString("r", radius.ToString() );
 			SVGWriter.WriteEndElement();
 
@@ -629,7 +630,9 @@ namespace Draw2
 			double c = second.Y * first.X - second.X * first.Y;
 			// This is the distance from the point to the line, |ax+by+c|/sqrt(a^2+b^2). For
 			// example, the line (0,0)-(10,0) and the point (3,4) give 4. Two equal line points
-			// make the divisor 0.
+			// give no line, and 0.
+			if (a == 0 && b == 0)
+				return 0;
 			double dist = (a * center.X + b * center.Y + c) / Math.Sqrt(Math.Pow(a,2)+Math.Pow(b,2));
 			dist = Math.Abs(dist);
 			// The cast truncates the distance, so the radius is always a whole number of pixels.

@@ -113,8 +113,7 @@ namespace Draw2
                 int length = point.Length;
                 System.Drawing.Point p = point[0];
                 pathstr.Append('M').Append(p.X).Append(',').Append(p.Y).Append(' ');
-                // The last sampled point is not written to the path.
-                for (int i = 1; i < length - 1; i++)
+                for (int i = 1; i < length; i++)
                 {
                     pathstr.Append(point[i].X).Append(',');
                     pathstr.Append(point[i].Y).Append(' ');

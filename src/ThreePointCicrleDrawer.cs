@@ -111,11 +111,13 @@ namespace Draw2
 
 			SVGWriter.WriteEndElement(); // defs element
 
+			// Collinear points have no circle, so none is written, as none is drawn.
+			if (IsTriangle(Points[0] , Points[1], Points[2]))
+			{
 			SVGWriter.WriteStartElement("circle");
 			SVGWriter.WriteAttributeString("fill" ,"none");
 			SVGWriter.WriteAttributeString("stroke","black");
 			SVGWriter.WriteAttributeString("stroke-width" , "1");
-			// Unlike Draw, the center is computed without a collinearity check.
 			Point cen = getCenter(Points[0] , Points[1] , Points[2]);
 			int rad = getRadius(Points[0],cen);
 			// Center and radius are written as whole pixels.
@@ -128,6 +130,7 @@ namespace Draw2
 			
 			
 			SVGWriter.WriteEndElement(); // circle element
+			}
 
 			SVGWriter.WriteEndElement(); // g element
 		}

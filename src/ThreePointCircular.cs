@@ -262,13 +262,14 @@ namespace Draw2 {
 		public virtual void Draw(DrawTarget dt)
 		{
 			// Only drawn when complete and non-collinear; collinear points would give a zero
-			// divisor in getCenter.
+			// divisor in getCenter. The turned points are drawn, as GetDrawArea bounds them.
 			if(HasCompleted()){
 				
 			if(IsTriangle(Points[0],Points[1],Points[2]))
             {
-                Point center = getCenter(Points[0], Points[1], Points[2]);
-                int radius = getRadius(center, Points[0]);
+                Point[] ps = GetTransformedPoint();
+                Point center = getCenter(ps[0], ps[1], ps[2]);
+                int radius = getRadius(center, ps[0]);
                     
                 // The circle is drawn through its bounding box: top-left corner at centre minus
                 // radius, side 2*radius.
@@ -459,7 +460,7 @@ namespace Draw2 {
 						zeroAngleIndex = arcCount - 1;
 				}
 
-				for (int i = 0; i < (zeroAngleIndex / 2); i++) {
+				for (int i = 0; i < ((zeroAngleIndex + 1) / 2); i++) {
 					double tempX = arcPoints[0, i];
 					double tempY = arcPoints[1, i];
 					arcPoints[0, i] = arcPoints[0, zeroAngleIndex - i];
@@ -469,7 +470,7 @@ namespace Draw2 {
 				}
 
 				zeroAngleIndex++;
-				for (int i = zeroAngleIndex; i < ((zeroAngleIndex + arcCount - 1) / 2); i++) {
+				for (int i = zeroAngleIndex; i < ((zeroAngleIndex + arcCount) / 2); i++) {
 					double tempX = arcPoints[0, i];
 					double tempY = arcPoints[1, i];
 					arcPoints[0, i] = arcPoints[0, (zeroAngleIndex + arcCount - 1) - i];
@@ -529,6 +530,9 @@ namespace Draw2 {
 			int left = Int32.MaxValue, right=Int32.MaxValue;
 			// Uses rotated points so the hit area follows the drawn circle.
 			Point[] ps=GetTransformedPoint();
+			// Collinear points have no circle and no area.
+			if (!IsTriangle(ps[0],ps[1],ps[2]))
+				return new Rectangle();
 			Point c=getCenter(ps[0],ps[1],ps[2]);
 			int radius=getRadius(c,ps[0]);
 			left = c.X - radius;

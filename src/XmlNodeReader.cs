@@ -162,7 +162,11 @@ namespace Draw2
                 XmlNode cornor2Node = cornor1Node.NextSibling;
                 Point cornor2 = new Point(int.Parse(cornor2Node.FirstChild.InnerText), int.Parse(cornor2Node.FirstChild.NextSibling.InnerText));
 
-                return new EllipseDrawer(cornor1, cornor2);
+                EllipseDrawer ellipse = new EllipseDrawer(cornor1, cornor2);
+                // The turn, where the file keeps one.
+                if (cornor2Node.NextSibling != null)
+                    ellipse.SetAngle(double.Parse(cornor2Node.NextSibling.InnerText));
+                return ellipse;
             }
 
             //function: 载入三点圆

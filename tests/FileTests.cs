@@ -89,6 +89,55 @@ namespace Draw2
 			File.Delete(path);
 		}
 
+		static Point[] Attribute(string svg, string element, string name)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(svg);
+			ArrayList points = new ArrayList();
+			foreach (string xy in ((XmlElement)doc.GetElementsByTagName(element)[0]).GetAttribute(name).TrimStart('M').Split(' '))
+				points.Add(new Point(int.Parse(xy.Split(',')[0]), int.Parse(xy.Split(',')[1])));
+			return (Point[])points.ToArray(typeof(Point));
+		}
+
+		// An arc's saved points go one way round its centre, without turning back.
+		static void InOrder(ShapeDrawer arc, Point centre)
+		{
+			Point[] p = Attribute(ShapeTests.Svg(arc), "path", "d");
+			double last = 0;
+			for (int i = 1; i < p.Length; i++)
+			{
+				double step = System.Math.Atan2(p[i].Y - centre.Y, p[i].X - centre.X) - System.Math.Atan2(p[i - 1].Y - centre.Y, p[i - 1].X - centre.X);
+				step = System.Math.IEEERemainder(step, 2 * System.Math.PI);
+				Assert.False(step * last < 0, p[i - 1] + " to " + p[i] + " turns back");
+				if (step != 0)
+					last = step;
+			}
+		}
+
+		[Fact]
+		public void TurnedCirclesAndArcsAreSavedAsTheyAreDrawn()
+		{
+			// Arcs crossing 0 degrees.
+			InOrder(new ThreePointArcDrawer(new Point(300, 280), new Point(320, 300), new Point(300, 320), 0), new Point(300, 300));
+			InOrder(new FourPointCircleArcDrawer(new Point[] { new Point(300, 300), new Point(320, 300), new Point(300, 280), new Point(300, 320) }, 0, 0, 0), new Point(300, 300));
+
+			CircleInscribedDrawer inscribed = new CircleInscribedDrawer(new Point(200, 200), new Point(200, 150), System.Math.PI / 2);
+			Assert.Equal((Point[])new ArrayList(inscribed.GetDrawPoint()).ToArray(typeof(Point)), Attribute(ShapeTests.Svg(inscribed), "polygon", "points"));
+
+			// An ellipse turned half a turn about (400,300) is saved about (600,400).
+			ScriptedForm f = new ScriptedForm();
+			f.Choose("Ellipse");
+			f.ClickAt(200, 200); f.ClickAt(260, 230);
+			f.Choose("Select");
+			f.ClickAt(200, 200);
+			f.Choose("Point Symmetry...", "400", "300");
+			Rectangle saved = new Rectangle(Attribute(ShapeTests.Svg((ShapeDrawer)f.Drawing[0]), "polygon", "points")[0], Size.Empty);
+			foreach (Point p in Attribute(ShapeTests.Svg((ShapeDrawer)f.Drawing[0]), "polygon", "points"))
+				saved = Rectangle.Union(saved, new Rectangle(p, Size.Empty));
+			Assert.InRange(saved.X, 538, 542);
+			Assert.InRange(saved.Y, 368, 372);
+		}
+
 		[Fact]
 		public void AFileThatIsNotXmlIsRefusedAndNewClearsTheDrawing()
 		{
