@@ -64,10 +64,9 @@ namespace Draw2
 			Point WH = getWH2(center,start);
 			Point tmpPoint = new Point(checkPoint.X - center.X ,
 				checkPoint.Y - center.Y);
-			// Uses integer division by the half-axes, so it is inexact and divides by zero if a
-			// half-axis is zero.
-			double value = Math.Pow(tmpPoint.X/WH.X , 2) +
-				Math.Pow(tmpPoint.Y-WH.Y , 2);
+			// (x/a)^2 + (y/b)^2 over the half-axes, in floating point.
+			double value = Math.Pow((double)tmpPoint.X/WH.X , 2) +
+				Math.Pow((double)tmpPoint.Y/WH.Y , 2);
 			if (value > 1)
 				return true;
 			else
@@ -137,15 +136,15 @@ namespace Draw2
 			return new Queue( dstPoints );
 		}
 		/// <summary>
-		/// Integer division truncates each ratio, so points near the edge can test as inside; a
-		/// corner sharing an axis with the center divides by zero.
+		/// The ratios are taken in floating point; a corner sharing an axis with the center divides
+		/// by zero.
 		/// </summary>
 		private bool IsInEllipse(Point test ,
 			Point EllipseCenter , Point EllipsePoint)
 		{
-			return Math.Pow((test.X-EllipseCenter.X)/(EllipsePoint.X - 
+			return Math.Pow((double)(test.X-EllipseCenter.X)/(EllipsePoint.X - 
 				EllipseCenter.X) , 2 ) + 
-				Math.Pow(((test.Y - EllipseCenter.Y)/
+				Math.Pow(((double)(test.Y - EllipseCenter.Y)/
 				(EllipsePoint.Y - EllipseCenter.Y)) , 2) <= 1 ;
 
 		}
@@ -375,10 +374,9 @@ namespace Draw2
 							{
 								dt.DrawArc(tmpRectangle , fsecond , 
 									ffirst-fsecond);
-								// Negative sweep draws the dashed arc backwards from ffirst to
-								// fsecond.
+								// The dashed arc runs on from ffirst through 0 to fsecond.
 								dt.DrawBrokenArc(tmpRectangle ,  ffirst , 
-									fsecond-ffirst-360);
+									360-ffirst+fsecond);
 							}
 						}
 					}
@@ -488,7 +486,7 @@ namespace Draw2
 											dt.DrawArc(tmpRectangle , 
 												fsecond , ffirst-fsecond);
 											dt.DrawBrokenArc(tmpRectangle , 
-												ffirst , fsecond-ffirst-360);
+												ffirst , 360-ffirst+fsecond);
 										}
 
 									}
@@ -654,9 +652,10 @@ namespace Draw2
 									ToString()).Append(" ").Append(((int)(dstPoints[0].Y)).ToString());
 								tmp2.Append(" ");
 								tmp2.Append("A").Append(((int)(WH.X)).ToString()).Append(" ").Append(((int)(WH.Y)).ToString()).Append(" ").Append(",");
-								// Large-arc 0, sweep 0 picks the shorter arc, drawn dashed.
+								// Large-arc 0, sweep 1 picks the shorter arc on to the second
+								// contact, drawn dashed.
 								tmp2.Append("0").Append(",").Append("0").Append(",");
-								tmp2.Append("0").Append(" ");
+								tmp2.Append("1").Append(" ");
 								tmp2.Append(((int)(dstPoints[1].X)).ToString()).Append(" ").Append(((int)(dstPoints[1].Y)).ToString());
 								SVGWriter.WriteStartElement("path");
 								SVGWriter.WriteAttributeString("fill" , "none");

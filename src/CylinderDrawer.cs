@@ -50,9 +50,11 @@ namespace Draw2
 			double b = Math.Abs(start.Y - center.Y);
 			double c = nextCenter.Y - center.Y;
 			double d = nextCenter.X - center.X;
-			// e is zero when nextCenter equals center, and the divisions below then give NaN, so
-			// both offsets turn into undefined integer casts.
+			// e is zero when nextCenter equals center: there is no axis, and the side lines shrink
+			// to the center.
 			double e = Math.Sqrt(Math.Pow(a*c,2) + Math.Pow(b*d,2));
+			if (e == 0)
+				return new Point[] { center, center };
 			// With radii a=30, b=20 and axis d=0, c=100, e is 3000, so x is 30 and y is 0: the
 			// side lines touch the ellipse at its left and right edges.
 			int x = (int)(a*c/e*a);

@@ -782,8 +782,7 @@ namespace Draw2
 				for(int i=0; i<4; i++)
 					points2[i] = new Point(points1[i].X + this.points[2].X -p.X, points1[i].Y + this.points[2].Y - p.Y);
 
-				// The sentinels of ±10000 assume that the coordinates stay inside that range.
-				int left=10000, top=10000, right=-10000, bottom=-10000;
+				int left=int.MaxValue, top=int.MaxValue, right=int.MinValue, bottom=int.MinValue;
 				for(int i=0; i<4; i++){
 					if( left > points2[i].X)	left = points2[i].X;
 					if( top > points2[i].Y)		top = points2[i].Y;

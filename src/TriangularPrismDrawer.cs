@@ -1271,11 +1271,12 @@ namespace Draw2
 					// Draw. A'B' is never written, and only one of AA' and BB' is written.
 					if(Math.Sign(points[1].X - points[0].X) == Math.Sign(dx))
 					{
-						// 反対側の三角形
+						// 反対側の三角形: A'C' dashed, as in Draw
 						SVGWriter.WriteStartElement("line");
 						SVGWriter.WriteAttributeString("fill","none");
 						SVGWriter.WriteAttributeString("stroke","black");
-						SVGWriter.WriteAttributeString("stroke-width", "1");							
+						SVGWriter.WriteAttributeString("stroke-width", "1");
+						SVGWriter.WriteAttributeString("stroke-dasharray", "4 4");
 						SVGWriter.WriteAttributeString("x1", (points[0].X + dx).ToString());
 						SVGWriter.WriteAttributeString("y1", (points[0].Y + dy).ToString());
 						SVGWriter.WriteAttributeString("x2", (third.X + dx).ToString());

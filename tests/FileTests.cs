@@ -139,6 +139,18 @@ namespace Draw2
 		}
 
 		[Fact]
+		public void SolidsAreSavedWithTheirHiddenEdgesAsDrawn()
+		{
+			// AB runs along the depth: the hidden back edge A'C' is dashed.
+			TriangularPrismDrawer prism = new TriangularPrismDrawer(new Point(100, 100), new Point(150, 200), new Point(120, 206));
+			Assert.Contains("stroke-dasharray=\"4 4\" x1=\"120\" y1=\"140\" x2=\"70\" y2=\"240\"", ShapeTests.Svg(prism));
+
+			// A cylinder whose far centre is its near one has no side lines to speak of.
+			CylinderDrawer cylinder = new CylinderDrawer(new Point(200, 300), new Point(260, 320), new Point(200, 300));
+			Assert.DoesNotContain("-214748", ShapeTests.Svg(cylinder));
+		}
+
+		[Fact]
 		public void AFileThatIsNotXmlIsRefusedAndNewClearsTheDrawing()
 		{
 			ScriptedForm f = new ScriptedForm();
