@@ -59,7 +59,8 @@ namespace Draw2
 			{
 				//draw rectangle
 				shapeDrawer.Draw(gt);
-				g.DrawRectangle(new Pen(Color.Red),shapeDrawer.GetDrawArea());
+				using(Pen red=new Pen(Color.Red))
+					g.DrawRectangle(red,shapeDrawer.GetDrawArea());
 			}
 		}
 

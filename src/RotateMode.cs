@@ -46,10 +46,10 @@ namespace Draw2
 		{
 			if(selectedShape!=null)
 			{
-				int dx=e.X-originPoint.X+1;
+				int dx=e.X-originPoint.X;
 				int dy=e.Y-originPoint.Y;
 				double angle=0;
-				if(dx!=dy)
+				if(dx!=0 || dy!=0)
 				{
 					// Atan2 gives radians in (-π, π], and this is passed straight to SetAngle.
 					angle= Math.Atan2(dy, dx);
@@ -81,7 +81,8 @@ namespace Draw2
 			if(selectedShape!=null)
 			{
 				selectedShape.Draw(gt);
-				g.DrawRectangle(new Pen(Color.Red),selectedShape.GetDrawArea());
+				using(Pen red=new Pen(Color.Red))
+					g.DrawRectangle(red,selectedShape.GetDrawArea());
 			}
 		}
 

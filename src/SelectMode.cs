@@ -125,7 +125,8 @@ namespace Draw2 {
 			}
 			foreach (ShapeDrawer drawer in SelectedShapeList) {
 				drawer.Draw(dt);
-				g.DrawRectangle(new Pen(System.Drawing.Color.Red), drawer.GetDrawArea());
+				using (Pen red = new Pen(System.Drawing.Color.Red))
+					g.DrawRectangle(red, drawer.GetDrawArea());
 			}
 		}
 		public bool IsNull() {

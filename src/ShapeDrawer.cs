@@ -127,8 +127,8 @@ namespace Draw2
 
 		public void DrawString(string str, int x, int y,int size)
 		{
-			Font ft = new Font("Arial", size);
-			graphics.DrawString(str, ft, System.Drawing.Brushes.Black , x, y);
+			using (Font ft = new Font("Arial", size))
+				graphics.DrawString(str, ft, System.Drawing.Brushes.Black , x, y);
 		}
 
 		public void DrawString(string str, int x, int y)
@@ -160,8 +160,8 @@ namespace Draw2
 			{
 				int tmpx = i;
 				// The y value comes from the ellipse equation y = b*sqrt(a^2-x^2)/a. When width is
-				// below 2, a is 0 and this divides zero by zero.
-				double tmpy = b * (Math.Sqrt(Math.Pow(a, 2) - Math.Pow(tmpx, 2)) / a );
+				// below 2, a is 0 and the ellipse is a vertical line of half-height b.
+				double tmpy = a == 0 ? b : b * (Math.Sqrt(Math.Pow(a, 2) - Math.Pow(tmpx, 2)) / a );
 
 				tmpPoints[0, z] = center.X + tmpx;					tmpPoints[1, z] = center.Y + tmpy;
 				tmpPoints[0, 2 * a + 1 - z] = center.X - tmpx;		tmpPoints[1, 2 * a + 1 - z] = center.Y + tmpy;
@@ -173,14 +173,13 @@ namespace Draw2
 			z = 0;
 			for(int i = 0; i < 4*a + 3; i++)
 			{
-				// Points are rotated about rotateCenter but shifted back by center, so the two are
-				// equal only when the overload without a centre is used.
+				// Points are rotated about rotateCenter and shifted back by it.
 				double newX = tmpPoints[0, i] - rotateCenter.X, newY = tmpPoints[1, i] - rotateCenter.Y;
 				int tmpX = (int)(newX * Math.Cos(angle) - newY * Math.Sin(angle));
 				int tmpY = (int)(newX * Math.Sin(angle) + newY * Math.Cos(angle));
 
-				tmpX += center.X;
-				tmpY += center.Y;
+				tmpX += rotateCenter.X;
+				tmpY += rotateCenter.Y;
 
 				points[z++] = new Point(tmpX, tmpY);
 			}
@@ -275,21 +274,27 @@ namespace Draw2
 
 		public void DrawBrokenArc(Rectangle rect, float startAngle, float sweepAngle)
 		{
-			Pen brokenPen=new Pen(Color.Black);
-			brokenPen.DashStyle=DashStyle.Dash;
-			graphics.DrawArc(brokenPen, rect, startAngle, sweepAngle);
+			using (Pen brokenPen=new Pen(Color.Black))
+			{
+				brokenPen.DashStyle=DashStyle.Dash;
+				graphics.DrawArc(brokenPen, rect, startAngle, sweepAngle);
+			}
 		}
 		public void DrawBrokenLine(int x1, int y1, int x2, int y2)
 		{
-			Pen brokenPen=new Pen(Color.Black);
-			brokenPen.DashStyle=DashStyle.Dash;
-			graphics.DrawLine(brokenPen, x1, y1, x2, y2);
+			using (Pen brokenPen=new Pen(Color.Black))
+			{
+				brokenPen.DashStyle=DashStyle.Dash;
+				graphics.DrawLine(brokenPen, x1, y1, x2, y2);
+			}
 		}
 		public void DrawBrokenLine(Point p1, Point p2)
 		{
-			Pen brokenPen=new Pen(Color.Black);
-			brokenPen.DashStyle=DashStyle.Dash;
-			graphics.DrawLine(brokenPen, p1, p2);
+			using (Pen brokenPen=new Pen(Color.Black))
+			{
+				brokenPen.DashStyle=DashStyle.Dash;
+				graphics.DrawLine(brokenPen, p1, p2);
+			}
 		}
 			public void DrawCirclePoint(int x, int y)
 		{

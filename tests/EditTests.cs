@@ -76,10 +76,11 @@ namespace Draw2
 			f.Choose("Rotate");
 			f.Drag(200, 175, 200, 275);
 			Rectangle r = rectangle.GetDrawArea();
-			// A quarter turn about its centre: 200 wide by 150 high becomes 150 wide by 200 high.
+			// A quarter turn about its centre, (199,174) in the box grown by a pixel: 200 wide by 150
+			// high becomes 150 wide by 200 high.
 			Assert.InRange(r.Width, 149, 153);
 			Assert.InRange(r.Height, 199, 203);
-			Near(new Point(200, 175), rectangle);
+			Near(new Point(199, 174), rectangle);
 		}
 
 		[Fact]
