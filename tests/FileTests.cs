@@ -131,8 +131,9 @@ namespace Draw2
 			f.Choose("Select");
 			f.ClickAt(200, 200);
 			f.Choose("Point Symmetry...", "400", "300");
-			Rectangle saved = new Rectangle(Attribute(ShapeTests.Svg((ShapeDrawer)f.Drawing[0]), "polygon", "points")[0], Size.Empty);
-			foreach (Point p in Attribute(ShapeTests.Svg((ShapeDrawer)f.Drawing[0]), "polygon", "points"))
+			Point[] outline = Attribute(ShapeTests.Svg((ShapeDrawer)f.Drawing[0]), "polygon", "points");
+			Rectangle saved = new Rectangle(outline[0], Size.Empty);
+			foreach (Point p in outline)
 				saved = Rectangle.Union(saved, new Rectangle(p, Size.Empty));
 			Assert.InRange(saved.X, 538, 542);
 			Assert.InRange(saved.Y, 368, 372);
