@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing;
@@ -7,6 +8,32 @@ using System.Xml;
 
 namespace Draw2
 {
+	/// <summary>
+	/// A shape built from successive mouse points that can be moved, rotated, scaled and
+	/// hit-tested.
+	/// </summary>
+	interface ShapeDrawer : Drawable 
+	{
+		void NextPoint(int x, int y);//提供下一个数据点
+		void CurrentPoint(int x, int y);//提供跟随点，currentP=(x,y);
+		Point ModifyPoint(int x, int y);
+		bool HasCompleted();
+		/// <summary>
+		/// Returns a new empty drawer of the same kind, used to begin the next shape.
+		/// </summary>
+		ShapeDrawer NewShapeDrawer();
+		Rectangle GetDrawArea();
+		bool IsIncluded(int X, int Y);
+		void SetPos(int dx, int dy);
+		void SetAngle(double angle);
+		int NumberOfTop();
+		Queue GetDrawPoint();
+		void DrawInfo(DrawTarget target);
+		void Scale(double Value);
+		void EnableRotateCenter(bool bEnable);
+		void SetRotateCenter(int cx, int cy);
+	}
+
 	/// <summary>
 	/// Keeps the drawn shapes in stacking order, where index 0 is the foreground and the last item
 	/// is the background.
