@@ -298,16 +298,16 @@ namespace Draw2
 			{
 				// The solved value is a predicted X compared with testP.X, so a tolerance of 1
 				// pixel applies along that axis.
-				double nPy=(-C-B*testP.Y)/A;
-				if(Math.Abs(nPy-testP.X)>=1)
+				double nPx=(-C-B*testP.Y)/A;
+				if(Math.Abs(nPx-testP.X)>=1)
 				{
 					OnLine=false;
 				}
 			}
 			else if(Math.Abs(B)>0)
 			{
-				double nPx=(-C-A*testP.X)/B;
-				if(Math.Abs(nPx-testP.Y)>=1)
+				double nPy=(-C-A*testP.X)/B;
+				if(Math.Abs(nPy-testP.Y)>=1)
 				{
 					OnLine=false;
 				}

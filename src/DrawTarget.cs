@@ -16,12 +16,9 @@ namespace Draw2
         void DrawPolygon(Point[] points);
         void DrawString(String str,int x, int y, int size);
         void DrawString(String str, int x, int y);
-        /// <summary>
-        /// Eclipse and Ellipse overloads take height and width in opposite order.
-        /// </summary>
-        void DrawEclipse(int x, int y, int height, int width);
-        void DrawEclipse(int x, int y, int height, int width, double angle);
-        void DrawEclipse(int x, int y, int height, int width, Point center, double angle);
+        void DrawEclipse(int x, int y, int width, int height);
+        void DrawEclipse(int x, int y, int width, int height, double angle);
+        void DrawEclipse(int x, int y, int width, int height, Point center, double angle);
         void DrawEllipse(int x,int y, int width, int height, double angle);
         void DrawEllipse(int x, int y, int width, int height, double angle, int beginAngle, int endAngle);
         void DrawFan(int x, int y, int width, int height, double angle, int beginAngle, int endAngle);

@@ -226,31 +226,30 @@ namespace Draw2
 			currentA = currentA * (180/Math.PI);
 			if(currentA < 0)
 				currentA = currentA+360;
-			// The names are swapped: "greater" starts as the minimum arm angle and "smaller" as
-			// the maximum. The next loop narrows them to the nearest arm below and above the
-			// cursor angle.
-			double greater = test[0];
-			double smaller = test[0];
+			// "below" starts as the minimum arm angle and "above" as the maximum. The next loop
+			// narrows them to the nearest arm below and above the cursor angle.
+			double below = test[0];
+			double above = test[0];
 			for(int i=0;i<q.Count;i++)
 			{
-				if(test[i] < greater)
-					greater = test[i];
-				if(test[i] > smaller)
-					smaller = test[i];
+				if(test[i] < below)
+					below = test[i];
+				if(test[i] > above)
+					above = test[i];
 			}
-			double temp1 = smaller;
-			double temp3 = greater;
+			double largestArm = above;
+			double smallestArm = below;
 
 			for(int i=0;i<q.Count;i++)
 			{
-				if(smaller > test[i] && test[i] >currentA)
-					smaller = test[i];
-				if(greater < test[i] && test[i] < currentA)
-					greater = test[i];
+				if(above > test[i] && test[i] >currentA)
+					above = test[i];
+				if(below < test[i] && test[i] < currentA)
+					below = test[i];
 			}
 			// Bisects the two arms that enclose the cursor. For example, arms at 30° and 120° with
 			// the cursor at 70° give 75°.
-			double finalAngle = (greater+smaller)/2;
+			double finalAngle = (below+above)/2;
 			finalAngle = finalAngle / (180/Math.PI);
 			if(finalAngle > Math.PI)
 				finalAngle = finalAngle - Math.PI*2;
@@ -258,10 +257,10 @@ namespace Draw2
 			// When no arm lies on one side of the cursor, the pair of arms enclosing it crosses
 			// 0°. The largest arm is taken 360° down and averaged with the smallest, e.g. 350°
 			// and 20° become -10° and 20°, which gives 5°; 150° and 10° give -100°.
-			if(greater > currentA || smaller < currentA)
+			if(below > currentA || above < currentA)
 			{
-				temp1 = temp1-360;
-				finalAngle = (temp3+temp1)/2;
+				largestArm = largestArm-360;
+				finalAngle = (smallestArm+largestArm)/2;
 				finalAngle = finalAngle / (180/Math.PI);
 			}
 
@@ -298,11 +297,11 @@ namespace Draw2
 			//如果testA>testB说明该线段是垂直的,如果y不制在最终的直线方程上就返回false
 			if(testA>testB)
 			{
-				// Steep line: x is solved from y and compared with test.X. The variable names say
-				// the opposite of what they hold. A tolerance of 1 pixel is used.
-				double unknowY = (-C-B*testP.Y)/A;
+				// Steep line: x is solved from y and compared with test.X. A tolerance of 1 pixel
+				// is used.
+				double unknownX = (-C-B*testP.Y)/A;
 				//1表示容错,精度
-				if(Math.Abs(unknowY-testP.X) >= 1)
+				if(Math.Abs(unknownX-testP.X) >= 1)
 					IsBetween = false;
 			}
 			else
@@ -311,8 +310,8 @@ namespace Draw2
 				// matches.
 				if(Math.Abs(B)>0)
 				{
-					double unknowX = (-C-A*testP.X)/B;
-					if(Math.Abs(unknowX-testP.Y) >= 1)
+					double unknownY = (-C-A*testP.X)/B;
+					if(Math.Abs(unknownY-testP.Y) >= 1)
 						IsBetween = false;
 				}
 				else

@@ -35,9 +35,9 @@ namespace Draw2
 
 			// Opposite corner p0 + p2 - p1 closes the parallelogram, e.g. p0(0,0), p1(10,0),
 			// p2(15,5) gives (5,5).
-			int Width = p[0].X+p[2].X-p[1].X; 
-			int Hight = p[0].Y+p[2].Y-p[1].Y;
-			return new Point(Width,Hight);			
+			int x = p[0].X+p[2].X-p[1].X; 
+			int y = p[0].Y+p[2].Y-p[1].Y;
+			return new Point(x,y);			
 		}
 	}
 }
