@@ -178,8 +178,7 @@ namespace Draw2
                     maxBottom = p.Y;
                 }
             }
-            Rectangle rect = new Rectangle(minLeft, minTop, maxRight - minLeft, maxBottom - minTop);
-            return rect;
+            return new Rectangle(minLeft, minTop, maxRight - minLeft, maxBottom - minTop);
         }
 
         /// <summary>

@@ -178,11 +178,8 @@ namespace Draw2
 		/// </summary>
 		public void Scale( double Value )
 		{
-			Point org = start;
-			Point org2 = center;
-
-			start = new Point( (int)(org.X * Value ) , (int)(org.Y * Value));
-			center = new Point( (int)(org2.X * Value ) , (int)(org2.Y * Value));
+			start = new Point( (int)(start.X * Value ) , (int)(start.Y * Value));
+			center = new Point( (int)(center.X * Value ) , (int)(center.Y * Value));
 
 			ellipseWidth = (int)(ellipseWidth * Value);
 			ellipseHeight = (int)(ellipseHeight * Value);

@@ -54,8 +54,7 @@ namespace Draw2
 		}
 		private double GetAngle(Point cen, Point sta)
 		{
-			double angle = Math.Atan2((double)sta.Y-cen.Y , (double)sta.X-cen.X);
-			return angle;
+			return Math.Atan2(sta.Y-cen.Y , sta.X-cen.X);
 		}
 		
 		private bool IsNotIncluded(Point center , Point start,
@@ -98,9 +97,7 @@ namespace Draw2
 			// would divide by zero. Either way an empty queue signals no tangents.
 			if (value <= 0 ||A == 0) 
 			{
-				Queue tmpQ = new Queue();
-				tmpQ.Clear();
-				return tmpQ;
+				return new Queue();
 			}
 
 			Point[] dstPoints = new Point[2];

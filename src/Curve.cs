@@ -86,9 +86,8 @@ namespace Draw2
 			int dx = Math.Abs(sta.X - cent.X);
 			int dy = Math.Abs(sta.Y - cent.Y);
 
-			double Radius = Math.Sqrt(Math.Pow((double)dx,2) + Math.Pow((double)dy,2));
-			int    Result = (int)Math.Round(Radius);
-			return Result;
+			double Radius = Math.Sqrt(Math.Pow(dx,2) + Math.Pow(dy,2));
+			return (int)Math.Round(Radius);
 		}
 
 
@@ -106,8 +105,7 @@ namespace Draw2
 			for(int x = width; x >= 0; x--)
 			{
 				int newx = x;
-				double newy = height * (Math.Sqrt(Math.Pow((double)width,2)-Math.Pow((double)newx,2)) /
-					(double)width);
+				double newy = height * (Math.Sqrt(Math.Pow(width,2)-Math.Pow(newx,2)) / width);
 
 				tempPoints[0,i] = sta.X + newx;
 				tempPoints[1,i] = sta.Y + newy;
@@ -129,8 +127,8 @@ namespace Draw2
 			
 			for(int j = 0; j < 4*width+3; j++)
 			{
-				double dx = tempPoints[0,j] - (double)sta.X;
-				double dy = tempPoints[1,j] - (double)sta.Y;
+				double dx = tempPoints[0,j] - sta.X;
+				double dy = tempPoints[1,j] - sta.Y;
 
 				int newx = (int)(dx*Math.Cos(angle) - dy*Math.Sin(angle));
 				int newy = (int)(dx*Math.Sin(angle) + dy*Math.Cos(angle));
@@ -372,8 +370,7 @@ namespace Draw2
 			for(int x = width; x >= 0; x--)
 			{
 				int newx = x;
-				double newy = height * (Math.Sqrt(Math.Pow((double)width,2)-Math.Pow((double)newx,2)) /
-					(double)width);
+				double newy = height * (Math.Sqrt(Math.Pow(width,2)-Math.Pow(newx,2)) / width);
 
 				tempPoints[0,i] = sta.X + newx;
 				tempPoints[1,i] = sta.Y + newy;

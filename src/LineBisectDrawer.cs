@@ -271,8 +271,7 @@ namespace Draw2
 
 			int tempx = (int)(r*Math.Cos(finalAngle));
 			int tempy = (int)(r*Math.Sin(finalAngle));
-			Point p = new Point(Points[0].X+tempx,Points[0].Y+tempy);
-			return p;
+			return new Point(Points[0].X+tempx,Points[0].Y+tempy);
 		}
 
 		/// <summary>

@@ -63,8 +63,7 @@ namespace Draw2
 			double angle = Math.Atan2((p.Y-ap[1].Y),(p.X-ap[1].X));
 			int x1 = (int)Math.Round(length*Math.Cos(angle));
 			int y1 = (int)Math.Round(length*Math.Sin(angle));
-			Point p1 = new Point(x1+ap[1].X,y1+ap[1].Y);
-			return p1;
+			return new Point(x1+ap[1].X,y1+ap[1].Y);
 		}
 		private Point CalcModifyFourthPoint()
 		{

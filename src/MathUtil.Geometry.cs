@@ -21,9 +21,7 @@ namespace Draw2
 		/// <returns>the rotated point.</returns>
 		public static Point affine(Point point, Point center, double angle)
 		{
-			Point[] points = { point };
-			Point[] tempPoints = affine(points, center, angle);
-			return tempPoints[0];
+			return affine(new Point[] { point }, center, angle)[0];
 		}
 		/// <summary>
 		/// According to the specify angle around a point.

@@ -21,7 +21,7 @@ namespace Draw2
 		/// </summary>
 		public static bool MakeDouble(String Value, ref double DValue) {
 		  try {
-		    DValue = (double)System.Double.Parse(Value);
+		    DValue = System.Double.Parse(Value);
 		    return true;
 		  } catch {
 		    return false;

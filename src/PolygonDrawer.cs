@@ -382,8 +382,7 @@ namespace Draw2
 		/// <returns></returns>
 		public bool IsIncluded(int X, int Y) {
 			Rectangle area = GetDrawArea();
-            bool ret = X > area.X && X < area.Right && Y > area.Y && Y < area.Bottom;
-            return ret;
+            return X > area.X && X < area.Right && Y > area.Y && Y < area.Bottom;
 		}               
     }
 }

@@ -45,7 +45,7 @@ namespace Draw2
 			Points[2] = side2P;
 			Points[3] = mouseP;
 			//The length of the edge of the right angle
-			length = (int)(Math.Sqrt((double)Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
+			length = (int)(Math.Sqrt(Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
 		}
 
 		//Find the angle point in the queue
@@ -340,7 +340,7 @@ namespace Draw2
 				double tempXr = Points[1].X - Points[0].X;
 				double tempYr = Points[1].Y - Points[0].Y;
 				//向量A-S1的绝对值
-				double long1 = Math.Sqrt((double)(Math.Pow(tempXr, 2.0) + Math.Pow(tempYr, 2.0)));
+				double long1 = Math.Sqrt(Math.Pow(tempXr, 2.0) + Math.Pow(tempYr, 2.0));
 
 				// Truncating to int can shorten each leg by up to 1 px. If a side point equals the
 				// angle point, long1 is 0 and the division is invalid.
@@ -350,7 +350,7 @@ namespace Draw2
 				double tempXr2 = Points[2].X - Points[0].X;
 				double tempYr2 = Points[2].Y - Points[0].Y;
 				//向量A-S2的绝对值
-				double long2 = Math.Sqrt((double)(Math.Pow(tempXr2, 2.0) + Math.Pow(tempYr2, 2.0)));
+				double long2 = Math.Sqrt(Math.Pow(tempXr2, 2.0) + Math.Pow(tempYr2, 2.0));
 
 				Point newP2 = new Point(Points[0].X + (int)(tempXr2 * lengthP / long2), Points[0].Y + (int)(tempYr2 * lengthP / long2));
 
@@ -403,7 +403,7 @@ namespace Draw2
 			{
 				//To be calculated the length of the initial edges
 				Points[3] = new Point(x, y);
-				length = (int)(Math.Sqrt((double)Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
+				length = (int)(Math.Sqrt(Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
 				counter++;
 			}
 		}
@@ -592,7 +592,7 @@ namespace Draw2
 				{
 					// This previews the mark from the current mouse position, using the same sin
 					// 45° sizing as the final length.
-					int long2 = (int)(Math.Sqrt((double)Math.Pow(currentPoint.X - Points[0].X, 2) + Math.Pow(currentPoint.Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
+					int long2 = (int)(Math.Sqrt(Math.Pow(currentPoint.X - Points[0].X, 2) + Math.Pow(currentPoint.Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
 					Queue tempQ2 = GetDrawAnglePoint(long2);
 					if (tempQ2.Count == 3)
 					{
@@ -620,7 +620,7 @@ namespace Draw2
 			{
 				// length is recomputed from Points[3] here, so what gets saved does not depend on
 				// any earlier value of length.
-				length = (int)(Math.Sqrt((double)Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
+				length = (int)(Math.Sqrt(Math.Pow(Points[3].X - Points[0].X, 2) + Math.Pow(Points[3].Y - Points[0].Y, 2)) * Math.Sin((Math.PI / 4)));
 				Queue pointQ = GetDrawAnglePoint(length);
 				//If you can find three points
 				if (pointQ.Count == 3)

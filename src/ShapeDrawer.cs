@@ -759,14 +759,12 @@ namespace Draw2
 
 		protected double SideLength(Point firstPoint, Point secondPoint)
 		{
-			double dsize = Math.Sqrt(Math.Pow(firstPoint.X-secondPoint.X, 2) + Math.Pow(firstPoint.Y-secondPoint.Y, 2));
-			return dsize;
+			return Math.Sqrt(Math.Pow(firstPoint.X-secondPoint.X, 2) + Math.Pow(firstPoint.Y-secondPoint.Y, 2));
 		}
 
 		protected Point SideCenterPoint(Point firstPoint, Point secondPoint)
 		{
-			Point ret = new Point( (firstPoint.X + secondPoint.X)/2, (firstPoint.Y + secondPoint.Y)/2 );
-			return ret;
+			return new Point( (firstPoint.X + secondPoint.X)/2, (firstPoint.Y + secondPoint.Y)/2 );
 		}
 
 		public void NextPoint(int x, int y) 
