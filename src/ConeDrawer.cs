@@ -46,7 +46,7 @@ namespace Draw2
 		/// Returns the half-width and half-height as absolute offsets, so the corner may lie in any
 		/// quadrant from the center.
 		/// </summary>
-		private Point getWH2(Point cen , Point sta)
+		private Point getWH(Point cen , Point sta)
 		{
 			int x = Math.Abs(cen.X-sta.X);
 			int y = Math.Abs(cen.Y-sta.Y);
@@ -60,7 +60,7 @@ namespace Draw2
 		private bool IsNotIncluded(Point center , Point start,
 			Point checkPoint)
 		{
-			Point WH = getWH2(center,start);
+			Point WH = getWH(center,start);
 			Point tmpPoint = new Point(checkPoint.X - center.X ,
 				checkPoint.Y - center.Y);
 			// (x/a)^2 + (y/b)^2 over the half-axes, in floating point.
@@ -80,7 +80,7 @@ namespace Draw2
 			Point tmpP = new Point(topPoint.X - center.X , 
 				topPoint.Y - center.Y);
 			double tX = tmpP.X , tY = tmpP.Y;
-			Point WH = getWH2(center,start);
+			Point WH = getWH(center,start);
 			double a = WH.X , b = WH.Y;
 
 			double A , H , C;
@@ -217,7 +217,7 @@ namespace Draw2
 		public Rectangle GetDrawArea()
 		{
 			Point[] Fakepoints = new Point[3];
-			Point WH = getWH2(points[0] , points[1]);
+			Point WH = getWH(points[0] , points[1]);
 			Fakepoints[0] = new Point(points[0].X - WH.X , points[0].Y -WH.Y);
 			Fakepoints[1] = new Point(points[0].X + WH.X , points[0].Y + WH.Y);
 			Fakepoints[2] = points[2];
@@ -298,7 +298,7 @@ namespace Draw2
 			// when DrawBrokenLine is set.
 			if (HasCompleted())
 			{
-				Point WH = getWH2(points[0] , points[1]);
+				Point WH = getWH(points[0] , points[1]);
 				Queue PointQ = FindTangentPoint(points[0] ,
 					points[1] , points[2]);
 				// Without two tangents, only the plain ellipse is drawn.
@@ -389,7 +389,7 @@ namespace Draw2
 				// While placing the corner, the ellipse follows the mouse.
 				if (counter==1)
 				{
-					Point WH = getWH2(points[0] , currentPoint);
+					Point WH = getWH(points[0] , currentPoint);
 					dt.DrawEclipse(points[0].X - WH.X , points[0].Y -WH.Y , 
 						2*WH.X , 2*WH.Y);
 				
@@ -403,7 +403,7 @@ namespace Draw2
 							currentPoint))
 						{
 							Point WH = 
-								getWH2(points[0] , points[1]);
+								getWH(points[0] , points[1]);
 							Queue PointQ = 
 								FindTangentPoint(points[0] ,points[1] , 
 								currentPoint);
@@ -550,7 +550,7 @@ namespace Draw2
 				SVGWriter.WriteEndElement(); // shape element
 				SVGWriter.WriteEndElement(); // defs element
 
-				Point WH = getWH2(points[0] , points[1]);
+				Point WH = getWH(points[0] , points[1]);
 				Queue PointQ = FindTangentPoint(points[0] , points[1] , 
 					points[2]);
 
