@@ -309,6 +309,8 @@ namespace Draw2
 		/// </summary>
 		internal void SaveSvg(string fileName)
 		{
+			// Bakes a pending half turn in, so the shapes are saved where they stand.
+			SetMode(mode);
 			Rectangle area = drawing.GetDrawArea();
 			// Grown by the 1-pixel stroke on every side, so edges on the border are drawn whole.
 			area.Inflate(1, 1);

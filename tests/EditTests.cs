@@ -199,6 +199,16 @@ namespace Draw2
 			Near(new Point(600, 425), rectangle);
 			Near(new Point(350, 300), circle);
 
+			// Saved while the mode is still on, the drawing reopens on the mirror places.
+			string path = System.IO.Path.GetTempFileName();
+			f.SaveSvg(path);
+			ScriptedForm g = new ScriptedForm();
+			g.OpenSvg(path);
+			System.IO.File.Delete(path);
+			g.Repaint();
+			Near(new Point(600, 425), g.Drawing[1]);
+			Near(new Point(350, 300), g.Drawing[0]);
+
 			// Afterwards the shapes keep their size and move the way they are dragged.
 			f.Choose("Select");
 			f.Drag(350, 300, 370, 310);
